@@ -114,7 +114,7 @@ namespace DialupMgr
                 try
                 {
                     string[] entryNames = _dialup.GetEntryNames(importByFilename);
-                    if (entryNames.Length == 0)
+                    if (entryNames == null || entryNames.Length == 0)
                     {
                         string msgText = "Entry does not exist.    ";
                         MessageBox.Show(msgText, "Confirmation", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -170,7 +170,7 @@ namespace DialupMgr
             int errorCount = 0;
 
             string[] entryNames = _dialup.GetEntryNames();
-            if (entryNames.Length == 0)
+            if (entryNames == null || entryNames.Length == 0)
             {
                 string msgText = "Entry does not exist.    ";
                 MessageBox.Show(msgText, "Confirmation", MessageBoxButtons.OK, MessageBoxIcon.Information);

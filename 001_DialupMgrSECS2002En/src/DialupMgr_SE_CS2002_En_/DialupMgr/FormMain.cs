@@ -630,7 +630,7 @@ namespace DialupMgr
 				{
 					string[] entryNames = _dialup.GetEntryNames(inputFileName);
 
-					if (entryNames.Length==0)
+					if (entryNames==null || entryNames.Length==0)
 					{
 						string str = "Entry does not exist." + "    ";
 						MessageBox.Show(str, "Confirmation", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -681,7 +681,7 @@ namespace DialupMgr
 			int errCount = 0;
 			string[] entryNames = _dialup.GetEntryNames();
 			string str;
-			if (entryNames.Length==0)
+			if (entryNames==null || entryNames.Length==0)
 			{
 				str = "Entry does not exist." + "    ";
 				MessageBox.Show(str, "Confirmation", MessageBoxButtons.OK, MessageBoxIcon.Information);

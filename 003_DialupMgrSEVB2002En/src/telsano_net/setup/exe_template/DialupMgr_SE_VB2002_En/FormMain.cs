@@ -1162,7 +1162,7 @@ public class FormMain : System.Windows.Forms.Form
             try
             {
                 bufArrEntryNames = _dialup.GetEntryNames(bufFileName);
-                if (bufArrEntryNames.Length == 0)
+                if (bufArrEntryNames == null || bufArrEntryNames.Length == 0)
                 {
                     bufMsg = "Entry does not exist." + "    ";
                     System.Windows.Forms.MessageBox.Show(bufMsg, "Confirmation", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
@@ -1220,7 +1220,7 @@ public class FormMain : System.Windows.Forms.Form
         int errorCount = 0;
 
         bufArrEntryName = _dialup.GetEntryNames();
-        if (bufArrEntryName.Length == 0)
+        if (bufArrEntryName == null || bufArrEntryName.Length == 0)
         {
             string bufMsg;
             bufMsg = "Entry does not exist." + "    ";
