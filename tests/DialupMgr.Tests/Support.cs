@@ -88,13 +88,16 @@ namespace DialupMgr.Tests
 	{
 		public readonly string Dir = Path.Combine(Path.GetTempPath(), "rasstub-test-" + Guid.NewGuid().ToString("N"));
 
+		/// <summary>Mono reads MONO_REGISTRY_PATH once a process, so every test shares one registry.</summary>
+		static readonly string Registry = Path.Combine(Path.GetTempPath(), "rasstub-test-registry-" + Guid.NewGuid().ToString("N"));
+
 		public StandIn()
 		{
 			Directory.CreateDirectory(Dir);
 			foreach (string name in new[] { "devices", "rasphone.pbk" })
 				File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, name), Path.Combine(Dir, name));
 			Environment.SetEnvironmentVariable("RASSTUB_DIR", Dir);
-			Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Dir, "registry"));
+			Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Registry);
 		}
 
 		public string Phonebook => Path.Combine(Dir, "rasphone.pbk");

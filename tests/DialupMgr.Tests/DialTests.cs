@@ -1,0 +1,169 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Windows.Forms;
+using Xunit;
+
+namespace DialupMgr.Tests
+{
+	/// <summary>Dialing, the connection monitor and hanging up, through the main windows and the engines.</summary>
+	public class DialTests : StandIn
+	{
+		string Ini => Path.Combine(Dir, "DialupMgr.ini");
+
+		/// <summary>Sends bytes over the loopback interface, where the stand-in counts a connection's bytes.</summary>
+		static void Traffic(int bytes)
+		{
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			using (TcpClient client = new TcpClient())
+			{
+				client.Connect((IPEndPoint)listener.LocalEndpoint);
+				using (TcpClient server = listener.AcceptTcpClient())
+				{
+					client.GetStream().Write(new byte[bytes], 0, bytes);
+					byte[] buffer = new byte[8192];
+					for (int read = 0; read < bytes; )
+						read += server.GetStream().Read(buffer, 0, buffer.Length);
+				}
+			}
+			listener.Stop();
+		}
+
+		static long Number(string text) => long.Parse(text.Replace(",", ""));
+
+		[Theory]
+		[InlineData("001")]
+		[InlineData("002")]
+		[InlineData("003")]
+		[InlineData("005")]
+		public void DialWithWininetMonitorsTheConnectionUntilHangup(string part)
+		{
+			using (Window window = new Window(part, Ini))
+			{
+				window.Select("Telsano Access");
+				DateTime dialed = DateTime.Now;
+				string name = null, time = null, speed = null;
+				long sent = 0, received = 0;
+				bool sentTraffic = false;
+				int steps = Driver.Run(() => window.Click("buttonDial_Click"), this, form =>
+				{
+					if (!sentTraffic)
+					{
+						Traffic(100000);
+						sentTraffic = true;
+					}
+					if (DateTime.Now - dialed < TimeSpan.FromSeconds(2.5))
+						return false;
+					name = window.Monitor("labelEntryName");
+					time = window.Monitor("labelConnectDuration");
+					speed = window.Monitor("labelConnectSpeed");
+					sent = Number(window.Monitor("labelSentBytes"));
+					received = Number(window.Monitor("labelReceivedBytes"));
+					window.Click("buttonHangup_Click");
+					return true;
+				});
+
+				Assert.Equal(1, steps);
+				Assert.Equal("Telsano Access", name);
+				Assert.True(string.CompareOrdinal(time, "00:00:01") >= 0 && string.CompareOrdinal(time, "00:00:04") <= 0, time);
+				Assert.Equal("56,000", speed);
+				Assert.True(sent >= 100000 && received >= 100000, sent + " / " + received);
+				Assert.False(Programs.Get<bool>(Programs.NewEngine(part), "Connected"));
+			}
+		}
+
+		[Theory]
+		[InlineData("001")]
+		[InlineData("002")]
+		[InlineData("003")]
+		[InlineData("005")]
+		public void UpdateMonitorsAConnectionMadeElsewhereAndClearsWhenNone(string part)
+		{
+			object elsewhere = Programs.NewEngine("005");
+			Assert.True((bool)Programs.Call(elsewhere, "ShowInternetDialDialog", IntPtr.Zero, "Office"));
+			using (Window window = new Window(part, Ini))
+			{
+				string name = null, speed = null;
+				int steps = Driver.Run(() => window.Click("buttonUpdate_Click"), this, form =>
+				{
+					name = window.Monitor("labelEntryName");
+					speed = window.Monitor("labelConnectSpeed");
+					Programs.Call(elsewhere, "HangUp");
+					return true;
+				});
+				Assert.Equal(1, steps);
+				Assert.Equal("Office", name);
+				Assert.Equal("33,600", speed);
+
+				window.Click("buttonUpdate_Click");
+				Assert.Equal("", window.Monitor("labelEntryName"));
+				Assert.Equal("00:00:00", window.Monitor("labelConnectDuration"));
+			}
+		}
+
+		[Theory]
+		[InlineData("001")]
+		[InlineData("003")]
+		[InlineData("005")]
+		public void RasdlgAndRasDialConnectOnWindowsNT(string part)
+		{
+			object engine = Programs.NewEngine(part, windowsNT: true);
+			Assert.True((bool)Programs.Call(engine, "ShowRasDialDialog", IntPtr.Zero, "Office"));
+			Assert.True(Programs.Get<bool>(engine, "Connected"));
+			Assert.Equal("Office", Programs.Get(engine, "ConnectEntryName"));
+			Assert.True((bool)Programs.Call(engine, "HangUp"));
+			Assert.False(Programs.Get<bool>(engine, "Connected"));
+
+			Assert.True((bool)Programs.Call(engine, "RasDial", "ISDN Line"));
+			Assert.Equal("ISDN Line", Programs.Get(engine, "ConnectEntryName"));
+			Assert.Equal(64000, Programs.Get(engine, "ConnectSpeed"));
+			Assert.True((bool)Programs.Call(engine, "HangUp"));
+			Assert.False((bool)Programs.Call(engine, "RasDial", "Nowhere"));
+			Assert.False((bool)Programs.Call(engine, "ShowRasDialDialog", IntPtr.Zero, "Nowhere"));
+		}
+
+		[Theory]
+		[InlineData("001", false)]
+		[InlineData("001", true)]
+		[InlineData("002", false)]
+		[InlineData("002", true)]
+		[InlineData("003", false)]
+		[InlineData("003", true)]
+		[InlineData("005", false)]
+		[InlineData("005", true)]
+		public void TheFiguresOnThe9xAndTheNTBranch(string part, bool windowsNT)
+		{
+			object engine = Programs.NewEngine(part, windowsNT);
+			Assert.True((bool)Programs.Call(engine, "ShowInternetDialDialog", IntPtr.Zero, "Telsano Access"));
+			Traffic(50000);
+			System.Threading.Thread.Sleep(300);
+
+			Assert.Equal(56000, Programs.Get(engine, "ConnectSpeed"));
+			Assert.True(Programs.Get<int>(engine, "SentBytes") >= 50000);
+			Assert.True(Programs.Get<int>(engine, "ReceivedBytes") >= 50000);
+			Assert.InRange(Programs.Get<int>(engine, "ConnectDuration"), 200, 5000);
+			Assert.True((bool)Programs.Call(engine, "HangUp"));
+			Assert.Equal(0, Programs.Get(engine, "ConnectSpeed"));
+		}
+
+		[Theory]
+		[InlineData("001")]
+		[InlineData("002")]
+		[InlineData("003")]
+		[InlineData("005")]
+		public void DialingIsRefusedForAnUnknownEntryOrWhileConnected(string part)
+		{
+			object engine = Programs.NewEngine(part);
+			Assert.False((bool)Programs.Call(engine, "HangUp"));
+			Assert.False((bool)Programs.Call(engine, "ShowInternetDialDialog", IntPtr.Zero, "Nowhere"));
+			Assert.False(Programs.Get<bool>(engine, "Connected"));
+
+			Assert.True((bool)Programs.Call(engine, "ShowInternetDialDialog", IntPtr.Zero, "Office"));
+			Assert.False((bool)Programs.Call(engine, "ShowInternetDialDialog", IntPtr.Zero, "Telsano Access"));
+			Assert.Equal("Office", Programs.Get(engine, "ConnectEntryName"));
+			Assert.True((bool)Programs.Call(engine, "HangUp"));
+		}
+	}
+}
