@@ -175,15 +175,22 @@ static int ini_find_key(ini_t *ini, int sec, const char *key)
 	return -1;
 }
 
+/* The value of a key in an INI file already loaded. */
+static int ini_lookup(ini_t *ini, const char *section, const char *key, char *buf, size_t size)
+{
+	int sec, line;
+	if ((sec = ini_find_section(ini, section)) < 0 || (line = ini_find_key(ini, sec, key)) < 0)
+		return 0;
+	copy_str(buf, strchr(ini->lines[line], '=') + 1, size);
+	return 1;
+}
+
 static int ini_get(const char *path, const char *section, const char *key, char *buf, size_t size)
 {
 	ini_t ini;
-	int sec, line, found = 0;
+	int found;
 	ini_load(&ini, path);
-	if ((sec = ini_find_section(&ini, section)) >= 0 && (line = ini_find_key(&ini, sec, key)) >= 0) {
-		copy_str(buf, strchr(ini.lines[line], '=') + 1, size);
-		found = 1;
-	}
+	found = ini_lookup(&ini, section, key, buf, size);
 	ini_free(&ini);
 	return found;
 }
@@ -547,32 +554,38 @@ typedef struct {
 	long long start, tx, rx;
 } conn_t;
 
-static long long conn_number(const char *conns, const char *section, const char *key)
+/* A number of a connection, 0 when it has none. */
+static long long conn_number(ini_t *ini, const char *section, const char *key)
 {
 	char value[64];
-	return ini_get(conns, section, key, value, sizeof value) ? atoll(value) : 0;
+	return ini_lookup(ini, section, key, value, sizeof value) ? atoll(value) : 0;
 }
 
 /* The open connections, in the order they were made; the caller frees the list. */
 static int load_connections(conn_t **list)
 {
-	char conns[4096], **names;
-	int n = ini_sections(state_file("connections", conns, sizeof conns), &names);
-	*list = calloc(n ? n : 1, sizeof(conn_t));
-	for (int i = 0; i < n; i++) {
-		conn_t *c = &(*list)[i];
-		c->handle = atol(names[i]);
-		entry_value(conns, names[i], "Entry", c->entry, sizeof c->entry);
-		entry_value(conns, names[i], "Phonebook", c->phonebook, sizeof c->phonebook);
-		entry_value(conns, names[i], "DeviceType", c->type, sizeof c->type);
-		entry_value(conns, names[i], "DeviceName", c->device, sizeof c->device);
-		entry_value(conns, names[i], "PhoneNumber", c->phone, sizeof c->phone);
-		c->bps = (int)conn_number(conns, names[i], "Bps");
-		c->start = conn_number(conns, names[i], "Start");
-		c->tx = conn_number(conns, names[i], "Tx");
-		c->rx = conn_number(conns, names[i], "Rx");
+	char conns[4096], name[1024];
+	ini_t ini;
+	int n = 0;
+	ini_load(&ini, state_file("connections", conns, sizeof conns));
+	*list = calloc(ini.count ? ini.count : 1, sizeof(conn_t));
+	for (int i = 0; i < ini.count; i++) {
+		conn_t *c = &(*list)[n];
+		if (!section_of(ini.lines[i], name, sizeof name))
+			continue;
+		n++;
+		c->handle = atol(name);
+		ini_lookup(&ini, name, "Entry", c->entry, sizeof c->entry);
+		ini_lookup(&ini, name, "Phonebook", c->phonebook, sizeof c->phonebook);
+		ini_lookup(&ini, name, "DeviceType", c->type, sizeof c->type);
+		ini_lookup(&ini, name, "DeviceName", c->device, sizeof c->device);
+		ini_lookup(&ini, name, "PhoneNumber", c->phone, sizeof c->phone);
+		c->bps = (int)conn_number(&ini, name, "Bps");
+		c->start = conn_number(&ini, name, "Start");
+		c->tx = conn_number(&ini, name, "Tx");
+		c->rx = conn_number(&ini, name, "Rx");
 	}
-	free_list(names, n);
+	ini_free(&ini);
 	return n;
 }
 
@@ -605,13 +618,11 @@ static void base64(const unsigned char *in, int len, char *out)
 /* Publishes the figures of the first open connection as Windows 9x keeps them in
    HKEY_DYN_DATA\PerfStats\StatData, where Mono's registry reads that key; none
    when no connection is open. */
-static void publish_statdata(void)
+static void publish_statdata(const conn_t *list, int n)
 {
 	static const char *names[] = { "ConnectSpeed", "BytesXmit", "BytesRecvd" };
 	char path[4096], dir[4096], text[64];
 	const char *store = getenv("MONO_REGISTRY_PATH");
-	conn_t *list;
-	int n = load_connections(&list);
 	snprintf(dir, sizeof dir, "%s/DynData/perfstats/statdata", store && *store ? store : "/etc/mono/registry");
 	snprintf(path, sizeof path, "%s/values.xml", dir);
 	if (n == 0) {
@@ -639,6 +650,13 @@ static void publish_statdata(void)
 			rename(tmp, path);
 		}
 	}
+}
+
+static void publish_connections(void)
+{
+	conn_t *list;
+	int n = load_connections(&list);
+	publish_statdata(list, n);
 	free(list);
 }
 
@@ -691,7 +709,7 @@ static int dial(const char *lpszPhonebook, const char *lpszEntry, void **handle)
 	snprintf(value, sizeof value, "%lld", iface_bytes("rx"));
 	ini_set(conns, section, "Rx", value);
 	*handle = (void *)(intptr_t)next;
-	publish_statdata();
+	publish_connections();
 	return 0;
 }
 
@@ -720,7 +738,7 @@ int RasEnumConnections(void *buf, int *lpcb, int *lpcConnections)
 	conn_t *list;
 	int stride = *(int *)buf;
 	int n = load_connections(&list);
-	publish_statdata();
+	publish_statdata(list, n);
 	*lpcConnections = n;
 	if (*lpcb < n * stride) {
 		*lpcb = n * stride;
@@ -778,6 +796,6 @@ int RasHangUp(void *hrasconn)
 		return ERROR_INVALID_HANDLE;
 	snprintf(section, sizeof section, "%ld", c.handle);
 	ini_set(state_file("connections", conns, sizeof conns), section, NULL, NULL);
-	publish_statdata();
+	publish_connections();
 	return 0;
 }
