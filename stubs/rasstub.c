@@ -23,6 +23,7 @@
 #include <strings.h>
 #include <sys/stat.h>
 #include <sys/time.h>
+#include <time.h>
 
 #define ERROR_INVALID_HANDLE                6
 #define ERROR_INVALID_NAME                  123
@@ -726,9 +727,12 @@ int RasDial(int lpRasDialExtensions, const char *lpszPhonebook, RASDIALPARAMS *p
 	return dial(lpszPhonebook, params->szEntryName, lphRasConn);
 }
 
+/* The dial dialog stays open about a second while the line comes up, then closes. */
 int RasDialDlg(const char *lpszPhonebook, const char *lpszEntry, const char *lpszPhoneNumber, RASDIALDLG *info)
 {
 	void *h;
+	struct timespec dialog = { 1, 0 };
+	nanosleep(&dialog, NULL);
 	info->dwError = dial(lpszPhonebook, lpszEntry, &h);
 	return info->dwError == 0;
 }

@@ -109,13 +109,29 @@ namespace DialupMgr.Tests
 		[InlineData("005")]
 		public void RasdlgAndRasDialConnectOnWindowsNT(string part)
 		{
-			object engine = Programs.NewEngine(part, windowsNT: true);
-			Assert.True((bool)Programs.Call(engine, "ShowRasDialDialog", IntPtr.Zero, "Office"));
-			Assert.True(Programs.Get<bool>(engine, "Connected"));
-			Assert.Equal("Office", Programs.Get(engine, "ConnectEntryName"));
-			Assert.True((bool)Programs.Call(engine, "HangUp"));
-			Assert.False(Programs.Get<bool>(engine, "Connected"));
+			using (Window window = new Window(part, Ini))
+			{
+				// the NT branch: the engine's Windows version and the rasdlg choice that FormMain_Load leaves enabled there
+				Programs.Set(Programs.Get(window.Form, "_dialup"), "_os", new OperatingSystem(PlatformID.Win32NT, new Version(5, 1)));
+				RadioButton rasdlg = window.Control<RadioButton>("radioDialRasdlg");
+				rasdlg.Enabled = true;
+				rasdlg.Checked = true;
+				window.Select("Office");
+				string name = null, speed = null;
+				int steps = Driver.Run(() => window.Click("buttonDial_Click"), this, form =>
+				{
+					name = window.Monitor("labelEntryName");
+					speed = window.Monitor("labelConnectSpeed");
+					window.Click("buttonHangup_Click");
+					return true;
+				});
+				Assert.Equal(1, steps);
+				Assert.Equal("Office", name);
+				Assert.Equal("33,600", speed);
+			}
 
+			object engine = Programs.NewEngine(part, windowsNT: true);
+			Assert.False(Programs.Get<bool>(engine, "Connected"));
 			Assert.True((bool)Programs.Call(engine, "RasDial", "ISDN Line"));
 			Assert.Equal("ISDN Line", Programs.Get(engine, "ConnectEntryName"));
 			Assert.Equal(64000, Programs.Get(engine, "ConnectSpeed"));
