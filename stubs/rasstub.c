@@ -204,43 +204,50 @@ static void ini_insert(ini_t *ini, int at, const char *text)
 	ini->count++;
 }
 
-/* Writes a key; a NULL value removes the key, a NULL key the whole section. */
-static int ini_set(const char *path, const char *section, const char *key, const char *value)
+/* Writes a key in an INI file already loaded; a NULL value removes the key, a NULL key the whole section. */
+static void ini_put(ini_t *ini, const char *section, const char *key, const char *value)
 {
-	ini_t ini;
 	char text[4096], name[1024];
-	int sec, line, ok;
-	ini_load(&ini, path);
-	sec = ini_find_section(&ini, section);
+	int sec, line;
+	sec = ini_find_section(ini, section);
 	if (!key) {
 		if (sec >= 0) {
-			free(ini.lines[sec]);
-			ini.lines[sec] = NULL;
-			for (line = sec + 1; line < ini.count && !section_of(ini.lines[line], name, sizeof name); line++) {
-				free(ini.lines[line]);
-				ini.lines[line] = NULL;
+			free(ini->lines[sec]);
+			ini->lines[sec] = NULL;
+			for (line = sec + 1; line < ini->count && !section_of(ini->lines[line], name, sizeof name); line++) {
+				free(ini->lines[line]);
+				ini->lines[line] = NULL;
 			}
 		}
 	} else {
 		if (sec < 0 && value) {
 			snprintf(text, sizeof text, "[%s]", section);
-			ini_insert(&ini, ini.count, text);
-			sec = ini.count - 1;
+			ini_insert(ini, ini->count, text);
+			sec = ini->count - 1;
 		}
-		line = sec < 0 ? -1 : ini_find_key(&ini, sec, key);
+		line = sec < 0 ? -1 : ini_find_key(ini, sec, key);
 		snprintf(text, sizeof text, "%s=%s", key, value ? value : "");
 		if (line >= 0 && value) {
-			free(ini.lines[line]);
-			ini.lines[line] = strdup(text);
+			free(ini->lines[line]);
+			ini->lines[line] = strdup(text);
 		} else if (line >= 0) {
-			free(ini.lines[line]);
-			ini.lines[line] = NULL;
+			free(ini->lines[line]);
+			ini->lines[line] = NULL;
 		} else if (value) {
-			for (line = sec + 1; line < ini.count && ini.lines[line] && !section_of(ini.lines[line], name, sizeof name); line++)
+			for (line = sec + 1; line < ini->count && ini->lines[line] && !section_of(ini->lines[line], name, sizeof name); line++)
 				;
-			ini_insert(&ini, line, text);
+			ini_insert(ini, line, text);
 		}
 	}
+}
+
+/* Writes a key of an INI file, as ini_put does. */
+static int ini_set(const char *path, const char *section, const char *key, const char *value)
+{
+	ini_t ini;
+	int ok;
+	ini_load(&ini, path);
+	ini_put(&ini, section, key, value);
 	ok = ini_save(&ini, path);
 	ini_free(&ini);
 	return ok;
@@ -300,9 +307,9 @@ static int entry_exists(const char *pbk, const char *entry)
 	return found;
 }
 
-static void entry_value(const char *pbk, const char *entry, const char *key, char *buf, size_t size)
+static void entry_value(ini_t *pbk, const char *entry, const char *key, char *buf, size_t size)
 {
-	if (!ini_get(pbk, entry, key, buf, size))
+	if (!ini_lookup(pbk, entry, key, buf, size))
 		buf[0] = '\0';
 }
 
@@ -334,39 +341,49 @@ int RasEnumEntries(const char *reserved, const char *lpszPhonebook, void *buf, i
 int RasGetEntryProperties(const char *lpszPhonebook, const char *lpszEntry, RASENTRY *entry, int *lpdwEntryInfoSize, void *dev, void *devSize)
 {
 	char path[4096];
+	ini_t pbk;
 	phonebook(lpszPhonebook, path, sizeof path);
 	if (!entry_exists(path, lpszEntry))
 		return ERROR_CANNOT_FIND_PHONEBOOK_ENTRY;
-	entry_value(path, lpszEntry, "AreaCode", entry->szAreaCode, sizeof entry->szAreaCode);
-	entry_value(path, lpszEntry, "PhoneNumber", entry->szLocalPhoneNumber, sizeof entry->szLocalPhoneNumber);
-	entry_value(path, lpszEntry, "DeviceType", entry->szDeviceType, sizeof entry->szDeviceType);
-	entry_value(path, lpszEntry, "DeviceName", entry->szDeviceName, sizeof entry->szDeviceName);
+	ini_load(&pbk, path);
+	entry_value(&pbk, lpszEntry, "AreaCode", entry->szAreaCode, sizeof entry->szAreaCode);
+	entry_value(&pbk, lpszEntry, "PhoneNumber", entry->szLocalPhoneNumber, sizeof entry->szLocalPhoneNumber);
+	entry_value(&pbk, lpszEntry, "DeviceType", entry->szDeviceType, sizeof entry->szDeviceType);
+	entry_value(&pbk, lpszEntry, "DeviceName", entry->szDeviceName, sizeof entry->szDeviceName);
+	ini_free(&pbk);
 	return 0;
 }
 
 int RasSetEntryProperties(const char *lpszPhonebook, const char *lpszEntry, RASENTRY *entry, int dwEntryInfoSize, void *dev, int devSize)
 {
 	char path[4096];
+	ini_t pbk;
+	int ok;
 	phonebook(lpszPhonebook, path, sizeof path);
 	if (!lpszEntry || !*lpszEntry)
 		return ERROR_INVALID_NAME;
-	if (!(ini_set(path, lpszEntry, "AreaCode", entry->szAreaCode)
-			&& ini_set(path, lpszEntry, "PhoneNumber", entry->szLocalPhoneNumber)
-			&& ini_set(path, lpszEntry, "DeviceType", entry->szDeviceType)
-			&& ini_set(path, lpszEntry, "DeviceName", entry->szDeviceName)))
-		return ERROR_CANNOT_OPEN_PHONEBOOK;
-	return 0;
+	ini_load(&pbk, path);
+	ini_put(&pbk, lpszEntry, "AreaCode", entry->szAreaCode);
+	ini_put(&pbk, lpszEntry, "PhoneNumber", entry->szLocalPhoneNumber);
+	ini_put(&pbk, lpszEntry, "DeviceType", entry->szDeviceType);
+	ini_put(&pbk, lpszEntry, "DeviceName", entry->szDeviceName);
+	ok = ini_save(&pbk, path);
+	ini_free(&pbk);
+	return ok ? 0 : ERROR_CANNOT_OPEN_PHONEBOOK;
 }
 
 int RasGetEntryDialParams(const char *lpszPhonebook, RASDIALPARAMS *params, int *lpfPassword)
 {
 	char path[4096];
+	ini_t pbk;
 	phonebook(lpszPhonebook, path, sizeof path);
 	if (!entry_exists(path, params->szEntryName))
 		return ERROR_CANNOT_FIND_PHONEBOOK_ENTRY;
-	entry_value(path, params->szEntryName, "PhoneNumber", params->szPhoneNumber, sizeof params->szPhoneNumber);
-	entry_value(path, params->szEntryName, "UserName", params->szUserName, sizeof params->szUserName);
-	entry_value(path, params->szEntryName, "Password", params->szPassword, sizeof params->szPassword);
+	ini_load(&pbk, path);
+	entry_value(&pbk, params->szEntryName, "PhoneNumber", params->szPhoneNumber, sizeof params->szPhoneNumber);
+	entry_value(&pbk, params->szEntryName, "UserName", params->szUserName, sizeof params->szUserName);
+	entry_value(&pbk, params->szEntryName, "Password", params->szPassword, sizeof params->szPassword);
+	ini_free(&pbk);
 	*lpfPassword = params->szPassword[0] != '\0';
 	return 0;
 }
@@ -374,11 +391,15 @@ int RasGetEntryDialParams(const char *lpszPhonebook, RASDIALPARAMS *params, int 
 int RasSetEntryDialParams(const char *lpszPhonebook, RASDIALPARAMS *params, int fRemovePassword)
 {
 	char path[4096];
+	ini_t pbk;
 	phonebook(lpszPhonebook, path, sizeof path);
 	if (!entry_exists(path, params->szEntryName))
 		return ERROR_CANNOT_FIND_PHONEBOOK_ENTRY;
-	ini_set(path, params->szEntryName, "UserName", params->szUserName);
-	ini_set(path, params->szEntryName, "Password", fRemovePassword ? "" : params->szPassword);
+	ini_load(&pbk, path);
+	ini_put(&pbk, params->szEntryName, "UserName", params->szUserName);
+	ini_put(&pbk, params->szEntryName, "Password", fRemovePassword ? "" : params->szPassword);
+	ini_save(&pbk, path);
+	ini_free(&pbk);
 	return 0;
 }
 
@@ -667,6 +688,7 @@ static int dial(const char *lpszPhonebook, const char *lpszEntry, void **handle)
 	char path[4096], conns[4096], section[32], value[64];
 	conn_t c, *list;
 	device_t *devices;
+	ini_t ini;
 	int n, i;
 	long next = 1;
 	phonebook(lpszPhonebook, path, sizeof path);
@@ -685,30 +707,35 @@ static int dial(const char *lpszPhonebook, const char *lpszEntry, void **handle)
 	free(list);
 
 	memset(&c, 0, sizeof c);
-	entry_value(path, lpszEntry, "DeviceType", c.type, sizeof c.type);
-	entry_value(path, lpszEntry, "DeviceName", c.device, sizeof c.device);
-	entry_value(path, lpszEntry, "PhoneNumber", c.phone, sizeof c.phone);
+	ini_load(&ini, path);
+	entry_value(&ini, lpszEntry, "DeviceType", c.type, sizeof c.type);
+	entry_value(&ini, lpszEntry, "DeviceName", c.device, sizeof c.device);
+	entry_value(&ini, lpszEntry, "PhoneNumber", c.phone, sizeof c.phone);
+	ini_free(&ini);
 	n = load_devices(&devices);
 	for (i = 0; i < n; i++)
 		if (strcmp(devices[i].name, c.device) == 0)
 			c.bps = devices[i].bps;
 	free(devices);
 
-	state_file("connections", conns, sizeof conns);
+	/* the connection is written whole, in one save, for the other programs that read it */
+	ini_load(&ini, state_file("connections", conns, sizeof conns));
 	snprintf(section, sizeof section, "%ld", next);
-	ini_set(conns, section, "Entry", lpszEntry);
-	ini_set(conns, section, "Phonebook", path);
-	ini_set(conns, section, "DeviceType", c.type);
-	ini_set(conns, section, "DeviceName", c.device);
-	ini_set(conns, section, "PhoneNumber", c.phone);
+	ini_put(&ini, section, "Entry", lpszEntry);
+	ini_put(&ini, section, "Phonebook", path);
+	ini_put(&ini, section, "DeviceType", c.type);
+	ini_put(&ini, section, "DeviceName", c.device);
+	ini_put(&ini, section, "PhoneNumber", c.phone);
 	snprintf(value, sizeof value, "%d", c.bps);
-	ini_set(conns, section, "Bps", value);
+	ini_put(&ini, section, "Bps", value);
 	snprintf(value, sizeof value, "%lld", now_ms());
-	ini_set(conns, section, "Start", value);
+	ini_put(&ini, section, "Start", value);
 	snprintf(value, sizeof value, "%lld", iface_bytes("tx"));
-	ini_set(conns, section, "Tx", value);
+	ini_put(&ini, section, "Tx", value);
 	snprintf(value, sizeof value, "%lld", iface_bytes("rx"));
-	ini_set(conns, section, "Rx", value);
+	ini_put(&ini, section, "Rx", value);
+	ini_save(&ini, conns);
+	ini_free(&ini);
 	*handle = (void *)(intptr_t)next;
 	publish_connections();
 	return 0;
