@@ -31,6 +31,7 @@
 #define ERROR_BUFFER_TOO_SMALL              603
 #define ERROR_CANNOT_OPEN_PHONEBOOK         621
 #define ERROR_CANNOT_FIND_PHONEBOOK_ENTRY   623
+#define ERROR_PORT_NOT_AVAILABLE            633
 #define RASCS_Connected                     0x2000
 #define RASEDFLAG_NewPhoneEntry             0x00000010
 
@@ -682,14 +683,17 @@ static void publish_connections(void)
 	free(list);
 }
 
-/* Connects an entry of the phonebook and records the connection. */
+/* Connects an entry of the phonebook and records the connection. The connection
+   is recorded before its device is opened: when the entry's device is not in the
+   device list the dial fails (633) and, as on Windows, the handle stays held until
+   it is hung up. */
 static int dial(const char *lpszPhonebook, const char *lpszEntry, void **handle)
 {
 	char path[4096], conns[4096], section[32], value[64];
 	conn_t c, *list;
 	device_t *devices;
 	ini_t ini;
-	int n, i;
+	int n, i, installed = 0;
 	long next = 1;
 	phonebook(lpszPhonebook, path, sizeof path);
 	if (!entry_exists(path, lpszEntry))
@@ -714,8 +718,10 @@ static int dial(const char *lpszPhonebook, const char *lpszEntry, void **handle)
 	ini_free(&ini);
 	n = load_devices(&devices);
 	for (i = 0; i < n; i++)
-		if (strcmp(devices[i].name, c.device) == 0)
+		if (strcmp(devices[i].name, c.device) == 0) {
 			c.bps = devices[i].bps;
+			installed = 1;
+		}
 	free(devices);
 
 	/* the connection is written whole, in one save, for the other programs that read it */
@@ -738,14 +744,20 @@ static int dial(const char *lpszPhonebook, const char *lpszEntry, void **handle)
 	ini_free(&ini);
 	*handle = (void *)(intptr_t)next;
 	publish_connections();
-	return 0;
+	return installed ? 0 : ERROR_PORT_NOT_AVAILABLE;
 }
 
-int InternetDial(void *hwndParent, const char *lpszConnectoid, int dwFlags, int *lpdwConnection, int dwReserved)
+int RasHangUp(void *hrasconn);
+
+/* lpdwConnection is a DWORD_PTR, pointer-sized. A failed dial is hung up here, as
+   wininet and the dial dialog release their own lines; RasDial leaves it to the caller. */
+int InternetDial(void *hwndParent, const char *lpszConnectoid, int dwFlags, intptr_t *lpdwConnection, int dwReserved)
 {
 	void *h = NULL;
 	int err = dial(NULL, lpszConnectoid, &h);
-	*lpdwConnection = (int)(intptr_t)h;
+	if (err && h)
+		RasHangUp(h);
+	*lpdwConnection = err ? 0 : (intptr_t)h;
 	return err;
 }
 
@@ -757,10 +769,12 @@ int RasDial(int lpRasDialExtensions, const char *lpszPhonebook, RASDIALPARAMS *p
 /* The dial dialog stays open about a second while the line comes up, then closes. */
 int RasDialDlg(const char *lpszPhonebook, const char *lpszEntry, const char *lpszPhoneNumber, RASDIALDLG *info)
 {
-	void *h;
+	void *h = NULL;
 	struct timespec dialog = { 1, 0 };
 	nanosleep(&dialog, NULL);
 	info->dwError = dial(lpszPhonebook, lpszEntry, &h);
+	if (info->dwError && h)
+		RasHangUp(h);
 	return info->dwError == 0;
 }
 

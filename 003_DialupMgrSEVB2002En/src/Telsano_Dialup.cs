@@ -560,7 +560,7 @@ namespace Telsano.Dialup {
             if (this._permitDial == permitDial) {
                 this._permitDial = false;
 
-                int connectionHandle = 0;
+                IntPtr connectionHandle = System.IntPtr.Zero;
                 int status = apiInternetDial(handle, entryName, INTERNET_AUTODIAL_FORCE_UNATTENDED, out connectionHandle, 0);
                 if (status == 0) {
                     isSuccessed = true;
@@ -742,6 +742,9 @@ namespace Telsano.Dialup {
                 if (status == 0) {
                     IntPtr hrasconn = System.IntPtr.Zero;
                     status += apiRasDial(0, phonebookPath, ref rasDialParams, 0, null, ref hrasconn);
+                    if (status != 0 && hrasconn.Equals(System.IntPtr.Zero) == false) {
+                        apiRasHangUp(hrasconn);
+                    }
                 }
                 if (status == 0) {
                     isSuccessed = true;
@@ -772,7 +775,7 @@ namespace Telsano.Dialup {
                 rasEntryDlg.hwndOwner = handle;
                 rasEntryDlg.dwFlags = RASEDFLAG_NewPhoneEntry;
 
-                status = apiRasEntryDlg(phonebookPath, null, ref rasEntryDlg);
+                status = (apiRasEntryDlg(phonebookPath, null, ref rasEntryDlg) != 0) ? 0 : 1;
             } else {
                 status = apiRasCreatePhonebookEntry(handle, phonebookPath);
             }
@@ -852,10 +855,9 @@ namespace Telsano.Dialup {
                 if (status == 0) {
                     dwSize = dwSizeOf;
                     status = apiRasSetSubEntryProperties(dstPhonebookPath, entryName, i + 1, ref rasSubEntry, dwSize, 0, 0);
-
-                    if (status == 0) {
-                        isSucceeded = true;
-                    }
+                }
+                if (status != 0) {
+                    isSucceeded = false;
                 }
             }
 
@@ -869,9 +871,9 @@ namespace Telsano.Dialup {
 
             if (status == 0) {
                 status = apiRasSetEntryDialParams(dstPhonebookPath, ref rasDialParams, false);
-                if (status == 0) {
-                    isSucceeded = true;
-                }
+            }
+            if (status != 0) {
+                isSucceeded = false;
             }
             return isSucceeded;
         }
@@ -909,7 +911,7 @@ namespace Telsano.Dialup {
                 rasEntryDlg.dwSize = getDwSize_RASENTRYDLG();
                 rasEntryDlg.hwndOwner = handle;
 
-                status = apiRasEntryDlg(phonebookPath, entryName, ref rasEntryDlg);
+                status = (apiRasEntryDlg(phonebookPath, entryName, ref rasEntryDlg) != 0) ? 0 : 1;
             } else {
                 status = apiRasEditPhonebookEntry(handle, phonebookPath, entryName);
             }
@@ -1159,7 +1161,7 @@ namespace Telsano.Dialup {
             IntPtr hwndParent,
             string lpszConnectoid,
             int dwFlags,
-            out int lpdwConnection,
+            out IntPtr lpdwConnection,
             int dwReserved);
 
         #region 接続ダイアログ
@@ -1310,7 +1312,9 @@ namespace Telsano.Dialup {
                 int status = apiRasEnumConnections(rasConn, ref dwSize, out cConnections);
 
                 if (0 < cConnections) {
+                    rasConn = new RASCONN_400[cConnections];
                     rasConn[0].dwSize = getDwSize_RASCONN_400();
+                    status = apiRasEnumConnections(rasConn, ref dwSize, out cConnections);
                     this._connectHandle = rasConn[0].hrasconn;
                     this._connectEntryName = rasConn[0].szEntryName;
                 } else {
@@ -1328,7 +1332,9 @@ namespace Telsano.Dialup {
                     dwSize = rasConn[0].dwSize;
                     int status = apiRasEnumConnections(rasConn, ref dwSize, out cConnections);
                     if (0 < cConnections) {
+                        rasConn = new RASCONN_500[cConnections];
                         rasConn[0].dwSize = getDwSize_RASCONN_500();
+                        status = apiRasEnumConnections(rasConn, ref dwSize, out cConnections);
                         this._connectHandle = rasConn[0].hrasconn;
                         this._connectEntryName = rasConn[0].szEntryName;
                     } else {
@@ -1343,7 +1349,9 @@ namespace Telsano.Dialup {
                     dwSize = rasConn[0].dwSize;
                     int status = apiRasEnumConnections(rasConn, ref dwSize, out cConnections);
                     if (0 < cConnections) {
+                        rasConn = new RASCONN_501[cConnections];
                         rasConn[0].dwSize = getDwSize_RASCONN_501();
+                        status = apiRasEnumConnections(rasConn, ref dwSize, out cConnections);
                         this._connectHandle = rasConn[0].hrasconn;
                         this._connectEntryName = rasConn[0].szEntryName;
                     } else {
@@ -1378,9 +1386,9 @@ namespace Telsano.Dialup {
 
                     dynData = Registry.DynData.OpenSubKey("PerfStats\\StatData", false);
                     if (dynData != null) {
-                        this._connectSpeed = System.BitConverter.ToInt32((byte[])dynData.GetValue("Dial-Up Adapter\\ConnectSpeed", 0), 0);
-                        this._sentBytes = System.BitConverter.ToInt32((byte[])dynData.GetValue("Dial-Up Adapter\\BytesXmit", 0), 0);
-                        this._receivedBytes = System.BitConverter.ToInt32((byte[])dynData.GetValue("Dial-Up Adapter\\BytesRecvd", 0), 0);
+                        this._connectSpeed = System.BitConverter.ToInt32((byte[])dynData.GetValue("Dial-Up Adapter\\ConnectSpeed", new byte[4]), 0);
+                        this._sentBytes = System.BitConverter.ToInt32((byte[])dynData.GetValue("Dial-Up Adapter\\BytesXmit", new byte[4]), 0);
+                        this._receivedBytes = System.BitConverter.ToInt32((byte[])dynData.GetValue("Dial-Up Adapter\\BytesRecvd", new byte[4]), 0);
                         dynData.Close();
                     }
                 }

@@ -70,7 +70,7 @@ namespace Telsano.Dialup
 		private static extern int apiRasHangUp( IntPtr hrasconn );
 
 		[DllImport( "wininet.dll", EntryPoint = "InternetDial", CharSet = CharSet.Auto )]
-		private static extern int apiInternetDial( IntPtr hwndParent, string lpszConnectoid, int dwFlags, out int lpdwConnection, int dwReserved );
+		private static extern int apiInternetDial( IntPtr hwndParent, string lpszConnectoid, int dwFlags, out IntPtr lpdwConnection, int dwReserved );
 
 		[DllImport( "rasdlg.dll", EntryPoint = "RasDialDlg", CharSet = CharSet.Ansi )]
 		private static extern int apiRasDialDlg( string lpszPhonebook, string lpszEntry, string lpszPhoneNumber, ref RASDIALDLG lpInfo );
@@ -194,7 +194,7 @@ namespace Telsano.Dialup
 			if( _permitDial == true )
 			{
 				_permitDial = false;
-				int connectionHandle = 0;
+				IntPtr connectionHandle = IntPtr.Zero;
 				int ret = apiInternetDial( handle, entryName, INTERNET_AUTODIAL_FORCE_UNATTENDED, out connectionHandle, 0 );
 				if( ret == 0 )
 				{
@@ -361,6 +361,10 @@ namespace Telsano.Dialup
 				{
 					IntPtr lphRasConn = IntPtr.Zero;
 					ret += apiRasDial( 0, phonebookPath, ref lpRasDialParams, 0, null, ref	lphRasConn );
+					if( ret != 0 && lphRasConn != IntPtr.Zero )
+					{
+						apiRasHangUp( lphRasConn );
+					}
 				}
 				if( ret == 0 )
 				{
@@ -393,7 +397,7 @@ namespace Telsano.Dialup
 				lpInfo.dwSize = getDwSize_RASENTRYDLG();
 				lpInfo.hwndOwner = handle;
 				lpInfo.dwFlags = RASEDFLAG_NewPhoneEntry;	// 新規エントリの追加
-				ret = apiRasEntryDlg( phonebookPath, null, ref lpInfo );
+				ret = ( apiRasEntryDlg( phonebookPath, null, ref lpInfo ) != 0 ) ? 0 : 1;
 			}
 			else
 			{
@@ -493,10 +497,10 @@ namespace Telsano.Dialup
 					// コピー先にエントリ情報をコピー
 					lpdwcb = sizeOfRasSubEntry;
 					ret = apiRasSetSubEntryProperties( dstPhonebookPath, entryName, i + 1, ref rasSubEntry, lpdwcb, 0, 0 );
-					if( ret == 0 )
-					{
-						isSucceeded = true;
-					}
+				}
+				if( ret != 0 )
+				{
+					isSucceeded = false;
 				}
 			}
 
@@ -508,10 +512,10 @@ namespace Telsano.Dialup
 			if( ret == 0 )
 			{
 				ret = apiRasSetEntryDialParams( dstPhonebookPath, ref lpRasDialParams, false );
-				if( ret == 0 )
-				{
-					isSucceeded = true;
-				}
+			}
+			if( ret != 0 )
+			{
+				isSucceeded = false;
 			}
 			return isSucceeded;
 		}
@@ -564,7 +568,7 @@ namespace Telsano.Dialup
 				RASENTRYDLG lpInfo = new RASENTRYDLG();
 				lpInfo.dwSize = getDwSize_RASENTRYDLG();
 				lpInfo.hwndOwner = handle;
-				ret = apiRasEntryDlg( phonebookPath, entryName, ref lpInfo );
+				ret = ( apiRasEntryDlg( phonebookPath, entryName, ref lpInfo ) != 0 ) ? 0 : 1;
 			}
 			else
 			{
@@ -798,7 +802,9 @@ namespace Telsano.Dialup
 				apiRasEnumConnections( rasConn, ref lpcb, out lpcConnections);
 				if(0 < lpcConnections)
 				{
+					rasConn = new RASCONN_400[lpcConnections];
 					rasConn[0].dwSize = getDwSize_RASCONN_400();
+					apiRasEnumConnections( rasConn, ref lpcb, out lpcConnections );
 					_connectHandle = rasConn[0].hrasconn;
 					_connectEntryName = rasConn[0].szEntryName;
 				}
@@ -820,7 +826,9 @@ namespace Telsano.Dialup
 					apiRasEnumConnections( rasConn, ref lpcb, out lpcConnections );
 					if( 0 < lpcConnections )
 					{
+						rasConn = new RASCONN_500[lpcConnections];
 						rasConn[0].dwSize = getDwSize_RASCONN_500();
+						apiRasEnumConnections( rasConn, ref lpcb, out lpcConnections );
 						_connectHandle = rasConn[0].hrasconn;
 						_connectEntryName = rasConn[0].szEntryName;
 					}
@@ -839,7 +847,9 @@ namespace Telsano.Dialup
 					apiRasEnumConnections( rasConn, ref lpcb, out lpcConnections );
 					if( 0 < lpcConnections )
 					{
+						rasConn = new RASCONN_501[lpcConnections];
 						rasConn[0].dwSize = getDwSize_RASCONN_501();
+						apiRasEnumConnections( rasConn, ref lpcb, out lpcConnections );
 						_connectHandle = rasConn[0].hrasconn;
 						_connectEntryName = rasConn[0].szEntryName;
 					}
@@ -883,9 +893,9 @@ namespace Telsano.Dialup
 					RegistryKey registryKey = Registry.DynData.OpenSubKey( "PerfStats\\StatData", false );
 					if( registryKey != null )
 					{
-						_connectSpeed = BitConverter.ToInt32( (byte[]) registryKey.GetValue( "Dial-Up Adapter\\ConnectSpeed", 0 ), 0 );
-						_sentBytes = BitConverter.ToInt32( (byte[]) registryKey.GetValue( "Dial-Up Adapter\\BytesXmit", 0 ), 0 );
-						_receivedBytes = BitConverter.ToInt32( (byte[]) registryKey.GetValue( "Dial-Up Adapter\\BytesRecvd", 0 ), 0 );
+						_connectSpeed = BitConverter.ToInt32( (byte[]) registryKey.GetValue( "Dial-Up Adapter\\ConnectSpeed", new byte[4] ), 0 );
+						_sentBytes = BitConverter.ToInt32( (byte[]) registryKey.GetValue( "Dial-Up Adapter\\BytesXmit", new byte[4] ), 0 );
+						_receivedBytes = BitConverter.ToInt32( (byte[]) registryKey.GetValue( "Dial-Up Adapter\\BytesRecvd", new byte[4] ), 0 );
 						registryKey.Close();
 					}
 				}

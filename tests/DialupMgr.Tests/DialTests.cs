@@ -137,6 +137,11 @@ namespace DialupMgr.Tests
 			Assert.Equal(64000, Programs.Get(engine, "ConnectSpeed"));
 			Assert.True((bool)Programs.Call(engine, "HangUp"));
 			Assert.False((bool)Programs.Call(engine, "RasDial", "Nowhere"));
+
+			// a dial that fails after RasDial gave a handle (the modem is gone) hangs that handle up
+			File.AppendAllText(Phonebook, "\n[Old Modem]\nPhoneNumber=0655500001\nDeviceType=modem\nDeviceName=Removed 28800 bps Modem\n");
+			Assert.False((bool)Programs.Call(engine, "RasDial", "Old Modem"));
+			Assert.False(Programs.Get<bool>(Programs.NewEngine(part), "Connected"));
 			Assert.False((bool)Programs.Call(engine, "ShowRasDialDialog", IntPtr.Zero, "Nowhere"));
 		}
 
@@ -162,6 +167,62 @@ namespace DialupMgr.Tests
 			Assert.InRange(Programs.Get<int>(engine, "ConnectDuration"), 200, 5000);
 			Assert.True((bool)Programs.Call(engine, "HangUp"));
 			Assert.Equal(0, Programs.Get(engine, "ConnectSpeed"));
+		}
+
+		[Theory]
+		[InlineData("001")]
+		[InlineData("002")]
+		[InlineData("003")]
+		[InlineData("004")]
+		[InlineData("005")]
+		public void WithTwoConnectionsTheFirstIsMonitoredAndHungUp(string part)
+		{
+			// the RASCONN layouts of Windows 98, 2000 and XP
+			foreach (OperatingSystem os in new[] { new OperatingSystem(PlatformID.Win32Windows, new Version(4, 10)),
+				new OperatingSystem(PlatformID.Win32NT, new Version(5, 0)), new OperatingSystem(PlatformID.Win32NT, new Version(5, 1)) })
+			{
+				Assert.True((bool)Programs.Call(Programs.NewEngine(part), "ShowInternetDialDialog", IntPtr.Zero, "Office"));
+				Assert.True((bool)Programs.Call(Programs.NewEngine(part), "ShowInternetDialDialog", IntPtr.Zero, "Telsano Access"));
+				object engine = Programs.NewEngine(part);
+				Programs.Set(engine, "_os", os);
+
+				Assert.Equal("Office", Programs.Get(engine, "ConnectEntryName"));
+				Assert.True((bool)Programs.Call(engine, "HangUp"));
+				Assert.Equal("Telsano Access", Programs.Get(engine, "ConnectEntryName"));
+				Assert.True((bool)Programs.Call(engine, "HangUp"));
+				Assert.False(Programs.Get<bool>(engine, "Connected"));
+			}
+		}
+
+		[Theory]
+		[InlineData("001")]
+		[InlineData("002")]
+		[InlineData("003")]
+		[InlineData("004")]
+		[InlineData("005")]
+		public void AFigureMissingFromTheRegistryOnThe9xBranchReadsAsZero(string part)
+		{
+			object engine = Programs.NewEngine(part);
+			Assert.True((bool)Programs.Call(engine, "ShowInternetDialDialog", IntPtr.Zero, "Office"));
+
+			// Mono's registry, whose path it read once, keeps the speed alone; the stand-in publishes elsewhere meanwhile
+			string registry = Environment.GetEnvironmentVariable("MONO_REGISTRY_PATH");
+			File.WriteAllText(Path.Combine(registry, "DynData", "perfstats", "statdata", "values.xml"),
+				"<values><value name=\"Dial-Up Adapter\\ConnectSpeed\" type=\"bytearray\">QIMAAA==</value></values>");
+			Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Dir, "registry"));
+			try
+			{
+				Programs.Call(engine, "UpdateConnectData");
+				Assert.Equal(33600, Programs.Get(engine, "ConnectSpeed"));
+				Assert.Equal(0, Programs.Get(engine, "SentBytes"));
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
+				// a key left open keeps Mono's figures of that moment for the later tests: closing it here drops them
+				Microsoft.Win32.Registry.DynData.OpenSubKey("PerfStats\\StatData").Close();
+			}
+			Assert.True((bool)Programs.Call(engine, "HangUp"));
 		}
 
 		[Theory]

@@ -51,6 +51,11 @@ namespace DialupMgr.Tests
 				Assert.Equal(new[] { "ISDN Line", "New Connection", "New Connection 2", "Office", "Telsano Access" }, window.Names);
 				Assert.Equal("Standard 56000 bps Modem", window.Row("New Connection 2")[1]);
 			}
+
+			// on Windows NT the entry dialog answers nonzero when an entry was added
+			object engine = Programs.NewEngine(part, windowsNT: true);
+			Assert.True((bool)Programs.Call(engine, "ShowAddEntryDialog", IntPtr.Zero));
+			Assert.Contains("New Connection 3", (string[])Programs.Call(engine, "GetEntryNames"));
 		}
 
 		[Theory]
@@ -90,6 +95,11 @@ namespace DialupMgr.Tests
 
 				Assert.Equal(new[] { "Office", "Generic 33600 bps Modem", "0655500000" }, window.Row("Office"));
 			}
+
+			// on Windows NT the properties dialog answers nonzero on OK, zero for an unknown entry
+			object engine = Programs.NewEngine(part, windowsNT: true);
+			Assert.True((bool)Programs.Call(engine, "ShowEntryDialog", IntPtr.Zero, "Office"));
+			Assert.False((bool)Programs.Call(engine, "ShowEntryDialog", IntPtr.Zero, "Nowhere"));
 		}
 
 		[Theory]

@@ -25,10 +25,10 @@ namespace DialupMgr.Tests
 			{ "005", typeof(p005::DialupMgr.FormMain) },
 		};
 
-		/// <summary>The program's dial-up engine: AwDialup, or IxviTec in 002.</summary>
+		/// <summary>The program's dial-up engine: AwDialup, or IxviTec in 002; "004" is 004's IxviTec, built into 005's program.</summary>
 		public static object NewEngine(string part, bool windowsNT = false)
 		{
-			Type type = FormMain[part].Assembly.GetType(part == "002" ? "Telsano.Dialup.IxviTec" : "Telsano.Dialup.AwDialup");
+			Type type = FormMain[part == "004" ? "005" : part].Assembly.GetType(part == "002" || part == "004" ? "Telsano.Dialup.IxviTec" : "Telsano.Dialup.AwDialup");
 			object engine = Activator.CreateInstance(type);
 			if (windowsNT)
 				Set(engine, "_os", new OperatingSystem(PlatformID.Win32NT, new Version(6, 1)));

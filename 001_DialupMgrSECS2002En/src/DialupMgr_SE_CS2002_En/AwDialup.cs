@@ -392,7 +392,7 @@ namespace Telsano.Dialup {
 						IntPtr hwndParent,
 						string lpszConnectoid,
 						int dwFlags,
-						out int lpdwConnection,
+						out IntPtr lpdwConnection,
 						int dwReserved );
 
 				/* <DllImport: rasdlg.dll, RasDialDlg, A> */
@@ -613,7 +613,7 @@ namespace Telsano.Dialup {
 					IntPtr  hwndParent        = handle;
 					string  lpszConnectoid    = entryName;
 					int    dwFlags            = INTERNET_AUTODIAL_FORCE_UNATTENDED;
-					int    lpdwConnection     = 0;
+					IntPtr lpdwConnection     = IntPtr.Zero;
 					int    dwReserved         = 0;
 
 					int returnCode_int;
@@ -839,6 +839,9 @@ namespace Telsano.Dialup {
 							0,
 							null,
 							ref hRasConn);
+						if( returnCode_int != 0 && hRasConn != IntPtr.Zero ){
+							apiRasHangUp( hRasConn );
+						}
 					}
 
 					if( returnCode_int == 0 ){
@@ -881,7 +884,7 @@ namespace Telsano.Dialup {
 					info.hwndOwner = handle;
 					info.dwFlags = RASEDFLAG_NewPhoneEntry;
 
-					returnCode_int = apiRasEntryDlg(phonebookPath, null, ref info);
+					returnCode_int = ( apiRasEntryDlg(phonebookPath, null, ref info) != 0 ) ? 0 : 1;
 				}else{
 					returnCode_int = apiRasCreatePhonebookEntry(handle, phonebookPath);
 				}
@@ -1021,9 +1024,9 @@ namespace Telsano.Dialup {
 							size3,
 							0,
 							0);
-						if( returnCode_int == 0 ){
-							returnValue = true;
-						}
+					}
+					if( returnCode_int != 0 ){
+						returnValue = false;
 					}
 				}
 
@@ -1042,9 +1045,9 @@ namespace Telsano.Dialup {
 							dstPhonebookPath,
 							ref param,
 							false);
-						if( returnCode_int == 0 ){
-							returnValue = true;
-						}
+					}
+					if( returnCode_int != 0 ){
+						returnValue = false;
 					}
 				}
 
@@ -1116,7 +1119,7 @@ namespace Telsano.Dialup {
 					info.dwSize = getDwSize_RASENTRYDLG();
 					info.hwndOwner = handle;
 
-					returnCode_int = apiRasEntryDlg(phonebookPath, entryName, ref info);
+					returnCode_int = ( apiRasEntryDlg(phonebookPath, entryName, ref info) != 0 ) ? 0 : 1;
 				}else{
 					returnCode_int = apiRasEditPhonebookEntry(handle, phonebookPath, entryName);
 				}
@@ -1449,7 +1452,12 @@ namespace Telsano.Dialup {
 						out retCount);
 
 					if( 0 < retCount ){
+						rasconn_400Array_base = new RASCONN_400[retCount];
 						rasconn_400Array_base[0].dwSize = getDwSize_RASCONN_400();
+						returnCode_int = apiRasEnumConnections(
+							rasconn_400Array_base,
+							ref size,
+							out retCount);
 						_connectHandle = rasconn_400Array_base[0].hrasconn;
 						_connectEntryName = rasconn_400Array_base[0].szEntryName;
 					}else{
@@ -1471,7 +1479,12 @@ namespace Telsano.Dialup {
 							out retCount);
 
 						if( 0 < retCount ){
+							rasconn_500Array_base = new RASCONN_500[retCount];
 							rasconn_500Array_base[0].dwSize = getDwSize_RASCONN_500();
+							returnCode_int = apiRasEnumConnections(
+								rasconn_500Array_base,
+								ref size,
+								out retCount);
 							_connectHandle = rasconn_500Array_base[0].hrasconn;
 							_connectEntryName = rasconn_500Array_base[0].szEntryName;
 						}else{
@@ -1488,7 +1501,12 @@ namespace Telsano.Dialup {
 							out retCount);
 
 						if( 0 < retCount ){
+							rasconn_501Array_base = new RASCONN_501[retCount];
 							rasconn_501Array_base[0].dwSize = getDwSize_RASCONN_501();
+							returnCode_int = apiRasEnumConnections(
+								rasconn_501Array_base,
+								ref size,
+								out retCount);
 							_connectHandle = rasconn_501Array_base[0].hrasconn;
 							_connectEntryName = rasconn_501Array_base[0].szEntryName;
 						}else{
@@ -1529,9 +1547,9 @@ namespace Telsano.Dialup {
 
 						if( openKey != null ){
 
-							_connectSpeed = BitConverter.ToInt32( (byte[])openKey.GetValue( @"Dial-Up Adapter\ConnectSpeed", 0 ), 0 );
-							_sentBytes = BitConverter.ToInt32( (byte[])openKey.GetValue( @"Dial-Up Adapter\BytesXmit", 0 ), 0 );
-							_receivedBytes = BitConverter.ToInt32( (byte[])openKey.GetValue( @"Dial-Up Adapter\BytesRecvd", 0 ), 0 );
+							_connectSpeed = BitConverter.ToInt32( (byte[])openKey.GetValue( @"Dial-Up Adapter\ConnectSpeed", new byte[4] ), 0 );
+							_sentBytes = BitConverter.ToInt32( (byte[])openKey.GetValue( @"Dial-Up Adapter\BytesXmit", new byte[4] ), 0 );
+							_receivedBytes = BitConverter.ToInt32( (byte[])openKey.GetValue( @"Dial-Up Adapter\BytesRecvd", new byte[4] ), 0 );
 
 							openKey.Close();
 						}

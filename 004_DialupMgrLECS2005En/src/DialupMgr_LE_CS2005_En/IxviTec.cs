@@ -350,7 +350,7 @@ namespace Telsano.Dialup
 			IntPtr hwndParent,
 			string lpszConnectoid,
 			int dwFlags,
-			out int lpdwConnection,
+			out IntPtr lpdwConnection,
 			int dwReserved);
 
 		#endregion
@@ -379,7 +379,9 @@ namespace Telsano.Dialup
 
 				if (0 < count)
 				{
+					structs = new RASCONN_400[count];
 					structs[0].dwSize = getDwSize_RASCONN_400();
+					apiRasEnumConnections(structs, ref size, out count);
 
 					_connectHandle = structs[0].hrasconn;
 					_connectEntryName = structs[0].szEntryName;
@@ -402,7 +404,9 @@ namespace Telsano.Dialup
 
 					if (0 < count)
 					{
+						structs = new RASCONN_500[count];
 						structs[0].dwSize = getDwSize_RASCONN_500();
+						apiRasEnumConnections(structs, ref size, out count);
 
 						_connectHandle = structs[0].hrasconn;
 						_connectEntryName = structs[0].szEntryName;
@@ -423,7 +427,9 @@ namespace Telsano.Dialup
 
 					if (0 < count)
 					{
+						structs = new RASCONN_501[count];
 						structs[0].dwSize = getDwSize_RASCONN_501();
+						apiRasEnumConnections(structs, ref size, out count);
 						_connectHandle = structs[0].hrasconn;
 						_connectEntryName = structs[0].szEntryName;
 					}
@@ -462,9 +468,9 @@ namespace Telsano.Dialup
 					Microsoft.Win32.RegistryKey rk_95_98 = Microsoft.Win32.Registry.DynData.OpenSubKey("PerfStats\\StatData", false);
 					if (rk_95_98 != null)
 					{
-						_connectSpeed = BitConverter.ToInt32((byte[])rk_95_98.GetValue("Dial-Up Adapter\\ConnectSpeed", 0), 0);
-						_sentBytes = BitConverter.ToInt32((byte[])rk_95_98.GetValue("Dial-Up Adapter\\BytesXmit", 0), 0);
-						_receivedBytes = BitConverter.ToInt32((byte[])rk_95_98.GetValue("Dial-Up Adapter\\BytesRecvd", 0), 0);
+						_connectSpeed = BitConverter.ToInt32((byte[])rk_95_98.GetValue("Dial-Up Adapter\\ConnectSpeed", new byte[4]), 0);
+						_sentBytes = BitConverter.ToInt32((byte[])rk_95_98.GetValue("Dial-Up Adapter\\BytesXmit", new byte[4]), 0);
+						_receivedBytes = BitConverter.ToInt32((byte[])rk_95_98.GetValue("Dial-Up Adapter\\BytesRecvd", new byte[4]), 0);
 						rk_95_98.Close();
 					}
 				}
@@ -595,7 +601,7 @@ namespace Telsano.Dialup
 			{
 				_permitDial = false;
 
-				int lpdwConnection;
+				IntPtr lpdwConnection;
 				int ret = apiInternetDial(handle, entryName, INTERNET_AUTODIAL_FORCE_UNATTENDED, out lpdwConnection, 0);
 
 				if (ret == 0) retValue = true;

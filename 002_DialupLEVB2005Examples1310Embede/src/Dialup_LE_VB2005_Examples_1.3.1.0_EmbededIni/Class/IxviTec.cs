@@ -231,7 +231,7 @@ namespace Telsano.Dialup
 		private static extern int apiRasHangUp(IntPtr hrasconn);
 
 		[DllImport("Wininet.dll", EntryPoint = "InternetDial", CharSet = CharSet.Auto)]
-		private static extern int apiInternetDial(IntPtr hwndParent, string lpszConnectoid, int dwFlags, out int lpdwConnection, int dwReserved);
+		private static extern int apiInternetDial(IntPtr hwndParent, string lpszConnectoid, int dwFlags, out IntPtr lpdwConnection, int dwReserved);
 
 		private string _connectEntryName;
 		private bool _connected;
@@ -372,8 +372,8 @@ namespace Telsano.Dialup
 			if (_permitDial == true)
 			{
 				_permitDial = false;
-				int connectionNumber;
-				connectionNumber = 0;
+				IntPtr connectionNumber;
+				connectionNumber = IntPtr.Zero;
 				int err;
 				err = apiInternetDial(handle, entryName, INTERNET_AUTODIAL_FORCE_UNATTENDED, out connectionNumber, 0);
 				if (err == 0)
@@ -536,7 +536,9 @@ namespace Telsano.Dialup
 
 				if (0 < connectionNumber)
 				{
+					rasconn = new RASCONN_400[connectionNumber];
 					rasconn[0].dwSize = getDwSize_RASCONN_400();
+					err = apiRasEnumConnections(rasconn, ref bytes, out connectionNumber);
 					_connectHandle = rasconn[0].hrasconn;
 					_connectEntryName = rasconn[0].szEntryName;
 				}
@@ -559,7 +561,9 @@ namespace Telsano.Dialup
 
 					if (0 < connectionNumber)
 					{
+						rasconn = new RASCONN_500[connectionNumber];
 						rasconn[0].dwSize = getDwSize_RASCONN_500();
+						err = apiRasEnumConnections(rasconn, ref bytes, out connectionNumber);
 						_connectHandle = rasconn[0].hrasconn;
 						_connectEntryName = rasconn[0].szEntryName;
 					}
@@ -580,7 +584,9 @@ namespace Telsano.Dialup
 
 					if (0 < connectionNumber)
 					{
+						rasconn = new RASCONN_501[connectionNumber];
 						rasconn[0].dwSize = getDwSize_RASCONN_501();
+						err = apiRasEnumConnections(rasconn, ref bytes, out connectionNumber);
 						_connectHandle = rasconn[0].hrasconn;
 						_connectEntryName = rasconn[0].szEntryName;
 					}
@@ -619,9 +625,9 @@ namespace Telsano.Dialup
 					RegistryKey rKey = Registry.DynData.OpenSubKey("PerfStats\\StatData");
 					if (rKey != null)
 					{
-						_connectSpeed = BitConverter.ToInt32((byte[])rKey.GetValue(@"Dial-Up Adapter\ConnectSpeed", 0), 0);
-						_sentBytes = BitConverter.ToInt32((byte[])rKey.GetValue(@"Dial-Up Adapter\BytesXmit", 0), 0);
-						_receivedBytes = BitConverter.ToInt32((byte[])rKey.GetValue(@"Dial-Up Adapter\BytesRecvd", 0), 0);
+						_connectSpeed = BitConverter.ToInt32((byte[])rKey.GetValue(@"Dial-Up Adapter\ConnectSpeed", new byte[4]), 0);
+						_sentBytes = BitConverter.ToInt32((byte[])rKey.GetValue(@"Dial-Up Adapter\BytesXmit", new byte[4]), 0);
+						_receivedBytes = BitConverter.ToInt32((byte[])rKey.GetValue(@"Dial-Up Adapter\BytesRecvd", new byte[4]), 0);
 						rKey.Close();
 					}
 				}
