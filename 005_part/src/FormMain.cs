@@ -153,6 +153,8 @@ namespace DialupMgr
                                 MessageBox.Show(msgText, "Confirmation", MessageBoxButtons.OK, MessageBoxIcon.Information);
                             }
                         }
+
+                        dlgSelectEntry.Dispose();
                     }
                 }
                 catch
@@ -161,6 +163,8 @@ namespace DialupMgr
                     MessageBox.Show(msgText, "Confirmation", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
             }
+
+            dlgOpenFile.Dispose();
         }
 
         private void menuFileExport_Click(object sender, EventArgs e)
@@ -218,7 +222,11 @@ namespace DialupMgr
                         MessageBox.Show(msgText, "Confirmation", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                 }
+
+                dlgSaveFile.Dispose();
             }
+
+            dlgSelectEntry.Dispose();
         }
 
         private void menuFileExit_Click(object sender, EventArgs e)
@@ -254,6 +262,7 @@ namespace DialupMgr
         {
             FormDlgAbout dlgAbout = new FormDlgAbout();
             dlgAbout.ShowDialog(this);
+            dlgAbout.Dispose();
         }
 
         private void buttonAdd_Click(object sender, EventArgs e)
@@ -324,6 +333,8 @@ namespace DialupMgr
                     _dialup.SetEntryPassword(_selectedEntryName, dlgEditAuth.Password);
                 }
             }
+
+            dlgEditAuth.Dispose();
 
             setupEntry(_selectedEntryIndex);
         }
@@ -481,13 +492,13 @@ namespace DialupMgr
             setupMonitor();
 
             long time = DateTime.Now.Ticks;
-            while (_dialup.Connected == true)
+            while (_dialup.Connected == true && !this.IsDisposed)
             {
                 Application.DoEvents();
                 Thread.Sleep(100);
                 if ((10000000 * 1) < (DateTime.Now.Ticks - time))
                 {
-                    if (_dialup.Connected == true)
+                    if (_dialup.Connected == true && !this.IsDisposed)
                     {
                         setupMonitor();
                     }

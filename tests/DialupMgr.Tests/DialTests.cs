@@ -173,6 +173,27 @@ namespace DialupMgr.Tests
 		[InlineData("001")]
 		[InlineData("002")]
 		[InlineData("003")]
+		[InlineData("005")]
+		public void ClosingTheWindowEndsTheMonitorButNotTheConnection(string part)
+		{
+			Window window = new Window(part, Ini);
+			window.Select("Office");
+			int steps = Driver.Run(() => window.Click("buttonDial_Click"), this, form =>
+			{
+				window.Form.Close();
+				return true;
+			});
+
+			// the Dial handler returned at the close, not when the connection was dropped at the driver's deadline
+			Assert.Equal(1, steps);
+			Assert.True(window.Form.IsDisposed);
+			Assert.Equal("Office", Programs.Get(Programs.NewEngine(part), "ConnectEntryName"));
+		}
+
+		[Theory]
+		[InlineData("001")]
+		[InlineData("002")]
+		[InlineData("003")]
 		[InlineData("004")]
 		[InlineData("005")]
 		public void WithTwoConnectionsTheFirstIsMonitoredAndHungUp(string part)

@@ -662,6 +662,7 @@ namespace DialupMgr
 								MessageBox.Show(str, "Confirmation", MessageBoxButtons.OK, MessageBoxIcon.Information);
 							}
 						}
+						dlg.Dispose();
 					}
 				}
 				catch 
@@ -670,6 +671,7 @@ namespace DialupMgr
 					MessageBox.Show(str, "Confirmation", MessageBoxButtons.OK, MessageBoxIcon.Information);
 				}
 			}
+			fileDlg.Dispose();
 		}
 
 		/// <summary>
@@ -722,7 +724,9 @@ namespace DialupMgr
 							MessageBox.Show(str, "Confirmation", MessageBoxButtons.OK, MessageBoxIcon.Information);
 						}
 					}
+					saveDlg.Dispose();
 				}
+				entryDlg.Dispose();
 			}
 		}
 
@@ -772,6 +776,7 @@ namespace DialupMgr
 		{
 			FormDlgAbout dlg = new FormDlgAbout();
 			dlg.ShowDialog(this);
+			dlg.Dispose();
 		}
 
 		/// <summary>
@@ -848,6 +853,7 @@ namespace DialupMgr
 				if (dlg.EditPassword)
 					_dialup.SetEntryPassword(_selectedEntryName, dlg.Password);
 			}
+			dlg.Dispose();
 
 			setupEntry(_selectedEntryIndex);
 		}
@@ -1021,14 +1027,14 @@ namespace DialupMgr
 			_monitorRunning = true;
 			setupMonitor();
 			long stopTime = System.DateTime.Now.Ticks;
-			while (_dialup.Connected)
+			while (_dialup.Connected && !this.IsDisposed)
 			{
 				Application.DoEvents();
 				System.Threading.Thread.Sleep(100);
 
 				if (10000000 < System.DateTime.Now.Ticks - stopTime)
 				{
-					if (_dialup.Connected)
+					if (_dialup.Connected && !this.IsDisposed)
 						setupMonitor();
 					stopTime = System.DateTime.Now.Ticks;
 				}

@@ -161,6 +161,7 @@ namespace jp.co.telsano.Dialup
         {
             FormDlgAbout form = new FormDlgAbout();
             form.ShowDialog( this );
+            form.Dispose();
         }
 
         // Add
@@ -336,14 +337,14 @@ namespace jp.co.telsano.Dialup
             this._monitorRunning = true;
             this.setupMonitor();
             long tickStartTime = DateTime.Now.Ticks;
-            while ( this._dialup.Connected )
+            while ( this._dialup.Connected && !this.IsDisposed )
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep( 100 );
 
                 if ( 1000*10000 < DateTime.Now.Ticks - tickStartTime )
                 {
-                    if ( this._dialup.Connected )
+                    if ( this._dialup.Connected && !this.IsDisposed )
                     {
                         setupMonitor();
                     }

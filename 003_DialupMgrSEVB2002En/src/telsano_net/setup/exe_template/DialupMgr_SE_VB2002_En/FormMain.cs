@@ -1166,6 +1166,7 @@ public class FormMain : System.Windows.Forms.Form
                 {
                     bufMsg = "Entry does not exist." + "    ";
                     System.Windows.Forms.MessageBox.Show(bufMsg, "Confirmation", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
+                    openFileDialog1.Dispose();
                     return;
                 }
 
@@ -1203,6 +1204,7 @@ public class FormMain : System.Windows.Forms.Form
                     }
 
                 }
+                formDlgSelectEntry1.Dispose();
             }
             catch (System.Exception)
             {
@@ -1211,6 +1213,7 @@ public class FormMain : System.Windows.Forms.Form
             }
 
         }
+        openFileDialog1.Dispose();
 
     }
     private void menuFileExport_Click(System.Object sender, System.EventArgs e)
@@ -1274,8 +1277,10 @@ public class FormMain : System.Windows.Forms.Form
                     }
 
                 }
+                saveFileDialog1.Dispose();
 
             }
+            formDlgSelectEntry1.Dispose();
 
         }
 
@@ -1315,6 +1320,7 @@ public class FormMain : System.Windows.Forms.Form
     {
         FormDlgAbout formDlgAbout = new FormDlgAbout();
         formDlgAbout.ShowDialog(this);
+        formDlgAbout.Dispose();
     }
 
     private void buttonAdd_Click(System.Object sender, System.EventArgs e)
@@ -1395,6 +1401,7 @@ public class FormMain : System.Windows.Forms.Form
             }
 
         }
+        formDlgEditAuth1.Dispose();
 
         setupEntry(_selectedEntryIndex);
 
@@ -1554,13 +1561,13 @@ public class FormMain : System.Windows.Forms.Form
         //Loop until finishing connecting
         //==//
         long bufCurrentTicks = DateTime.Now.Ticks;
-        while (_dialup.Connected == true)
+        while (_dialup.Connected == true && !this.IsDisposed)
         {
             System.Windows.Forms.Application.DoEvents();
             System.Threading.Thread.Sleep(100);
             if (10000000 < (DateTime.Now.Ticks - bufCurrentTicks))
             {
-                if (_dialup.Connected == true)
+                if (_dialup.Connected == true && !this.IsDisposed)
                 {
                     setupMonitor();
                 }
