@@ -34,13 +34,13 @@ namespace DialupMgr.Tests
 		static long Number(string text) => long.Parse(text.Replace(",", ""));
 
 		[Theory]
-		[InlineData("001")]
-		[InlineData("002")]
-		[InlineData("003")]
-		[InlineData("005")]
-		public void DialWithWininetMonitorsTheConnectionUntilHangup(string part)
+		[InlineData("SE_CS2002")]
+		[InlineData("LE_VB2005")]
+		[InlineData("SE_VB2002")]
+		[InlineData("CS2005")]
+		public void DialWithWininetMonitorsTheConnectionUntilHangup(string program)
 		{
-			using (Window window = new Window(part, Ini))
+			using (Window window = new Window(program, Ini))
 			{
 				window.Select("Telsano Access");
 				DateTime dialed = DateTime.Now;
@@ -70,20 +70,20 @@ namespace DialupMgr.Tests
 				Assert.True(string.CompareOrdinal(time, "00:00:01") >= 0 && string.CompareOrdinal(time, "00:00:04") <= 0, time);
 				Assert.Equal("56,000", speed);
 				Assert.True(sent >= 100000 && received >= 100000, sent + " / " + received);
-				Assert.False(Programs.Get<bool>(Programs.NewEngine(part), "Connected"));
+				Assert.False(Programs.Get<bool>(Programs.NewEngine(program), "Connected"));
 			}
 		}
 
 		[Theory]
-		[InlineData("001")]
-		[InlineData("002")]
-		[InlineData("003")]
-		[InlineData("005")]
-		public void UpdateMonitorsAConnectionMadeElsewhereAndClearsWhenNone(string part)
+		[InlineData("SE_CS2002")]
+		[InlineData("LE_VB2005")]
+		[InlineData("SE_VB2002")]
+		[InlineData("CS2005")]
+		public void UpdateMonitorsAConnectionMadeElsewhereAndClearsWhenNone(string program)
 		{
-			object elsewhere = Programs.NewEngine("005");
+			object elsewhere = Programs.NewEngine("CS2005");
 			Assert.True((bool)Programs.Call(elsewhere, "ShowInternetDialDialog", IntPtr.Zero, "Office"));
-			using (Window window = new Window(part, Ini))
+			using (Window window = new Window(program, Ini))
 			{
 				string name = null, speed = null;
 				int steps = Driver.Run(() => window.Click("buttonUpdate_Click"), this, form =>
@@ -104,12 +104,12 @@ namespace DialupMgr.Tests
 		}
 
 		[Theory]
-		[InlineData("001")]
-		[InlineData("003")]
-		[InlineData("005")]
-		public void RasdlgAndRasDialConnectOnWindowsNT(string part)
+		[InlineData("SE_CS2002")]
+		[InlineData("SE_VB2002")]
+		[InlineData("CS2005")]
+		public void RasdlgAndRasDialConnectOnWindowsNT(string program)
 		{
-			using (Window window = new Window(part, Ini))
+			using (Window window = new Window(program, Ini))
 			{
 				// the NT branch: the engine's Windows version and the rasdlg choice that FormMain_Load leaves enabled there
 				Programs.Set(Programs.Get(window.Form, "_dialup"), "_os", new OperatingSystem(PlatformID.Win32NT, new Version(5, 1)));
@@ -130,7 +130,7 @@ namespace DialupMgr.Tests
 				Assert.Equal("33,600", speed);
 			}
 
-			object engine = Programs.NewEngine(part, windowsNT: true);
+			object engine = Programs.NewEngine(program, windowsNT: true);
 			Assert.False(Programs.Get<bool>(engine, "Connected"));
 			Assert.True((bool)Programs.Call(engine, "RasDial", "ISDN Line"));
 			Assert.Equal("ISDN Line", Programs.Get(engine, "ConnectEntryName"));
@@ -141,22 +141,22 @@ namespace DialupMgr.Tests
 			// a dial that fails after RasDial gave a handle (the modem is gone) hangs that handle up
 			File.AppendAllText(Phonebook, "\n[Old Modem]\nPhoneNumber=0655500001\nDeviceType=modem\nDeviceName=Removed 28800 bps Modem\n");
 			Assert.False((bool)Programs.Call(engine, "RasDial", "Old Modem"));
-			Assert.False(Programs.Get<bool>(Programs.NewEngine(part), "Connected"));
+			Assert.False(Programs.Get<bool>(Programs.NewEngine(program), "Connected"));
 			Assert.False((bool)Programs.Call(engine, "ShowRasDialDialog", IntPtr.Zero, "Nowhere"));
 		}
 
 		[Theory]
-		[InlineData("001", false)]
-		[InlineData("001", true)]
-		[InlineData("002", false)]
-		[InlineData("002", true)]
-		[InlineData("003", false)]
-		[InlineData("003", true)]
-		[InlineData("005", false)]
-		[InlineData("005", true)]
-		public void TheFiguresOnThe9xAndTheNTBranch(string part, bool windowsNT)
+		[InlineData("SE_CS2002", false)]
+		[InlineData("SE_CS2002", true)]
+		[InlineData("LE_VB2005", false)]
+		[InlineData("LE_VB2005", true)]
+		[InlineData("SE_VB2002", false)]
+		[InlineData("SE_VB2002", true)]
+		[InlineData("CS2005", false)]
+		[InlineData("CS2005", true)]
+		public void TheFiguresOnThe9xAndTheNTBranch(string program, bool windowsNT)
 		{
-			object engine = Programs.NewEngine(part, windowsNT);
+			object engine = Programs.NewEngine(program, windowsNT);
 			Assert.True((bool)Programs.Call(engine, "ShowInternetDialDialog", IntPtr.Zero, "Telsano Access"));
 			Traffic(50000);
 			System.Threading.Thread.Sleep(300);
@@ -170,13 +170,13 @@ namespace DialupMgr.Tests
 		}
 
 		[Theory]
-		[InlineData("001")]
-		[InlineData("002")]
-		[InlineData("003")]
-		[InlineData("005")]
-		public void ClosingTheWindowEndsTheMonitorButNotTheConnection(string part)
+		[InlineData("SE_CS2002")]
+		[InlineData("LE_VB2005")]
+		[InlineData("SE_VB2002")]
+		[InlineData("CS2005")]
+		public void ClosingTheWindowEndsTheMonitorButNotTheConnection(string program)
 		{
-			Window window = new Window(part, Ini);
+			Window window = new Window(program, Ini);
 			window.Select("Office");
 			int steps = Driver.Run(() => window.Click("buttonDial_Click"), this, form =>
 			{
@@ -187,24 +187,24 @@ namespace DialupMgr.Tests
 			// the Dial handler returned at the close, not when the connection was dropped at the driver's deadline
 			Assert.Equal(1, steps);
 			Assert.True(window.Form.IsDisposed);
-			Assert.Equal("Office", Programs.Get(Programs.NewEngine(part), "ConnectEntryName"));
+			Assert.Equal("Office", Programs.Get(Programs.NewEngine(program), "ConnectEntryName"));
 		}
 
 		[Theory]
-		[InlineData("001")]
-		[InlineData("002")]
-		[InlineData("003")]
-		[InlineData("004")]
-		[InlineData("005")]
-		public void WithTwoConnectionsTheFirstIsMonitoredAndHungUp(string part)
+		[InlineData("SE_CS2002")]
+		[InlineData("LE_VB2005")]
+		[InlineData("SE_VB2002")]
+		[InlineData("LE_CS2005")]
+		[InlineData("CS2005")]
+		public void WithTwoConnectionsTheFirstIsMonitoredAndHungUp(string program)
 		{
 			// the RASCONN layouts of Windows 98, 2000 and XP
 			foreach (OperatingSystem os in new[] { new OperatingSystem(PlatformID.Win32Windows, new Version(4, 10)),
 				new OperatingSystem(PlatformID.Win32NT, new Version(5, 0)), new OperatingSystem(PlatformID.Win32NT, new Version(5, 1)) })
 			{
-				Assert.True((bool)Programs.Call(Programs.NewEngine(part), "ShowInternetDialDialog", IntPtr.Zero, "Office"));
-				Assert.True((bool)Programs.Call(Programs.NewEngine(part), "ShowInternetDialDialog", IntPtr.Zero, "Telsano Access"));
-				object engine = Programs.NewEngine(part);
+				Assert.True((bool)Programs.Call(Programs.NewEngine(program), "ShowInternetDialDialog", IntPtr.Zero, "Office"));
+				Assert.True((bool)Programs.Call(Programs.NewEngine(program), "ShowInternetDialDialog", IntPtr.Zero, "Telsano Access"));
+				object engine = Programs.NewEngine(program);
 				Programs.Set(engine, "_os", os);
 
 				Assert.Equal("Office", Programs.Get(engine, "ConnectEntryName"));
@@ -216,14 +216,14 @@ namespace DialupMgr.Tests
 		}
 
 		[Theory]
-		[InlineData("001")]
-		[InlineData("002")]
-		[InlineData("003")]
-		[InlineData("004")]
-		[InlineData("005")]
-		public void AFigureMissingFromTheRegistryOnThe9xBranchReadsAsZero(string part)
+		[InlineData("SE_CS2002")]
+		[InlineData("LE_VB2005")]
+		[InlineData("SE_VB2002")]
+		[InlineData("LE_CS2005")]
+		[InlineData("CS2005")]
+		public void AFigureMissingFromTheRegistryOnThe9xBranchReadsAsZero(string program)
 		{
-			object engine = Programs.NewEngine(part);
+			object engine = Programs.NewEngine(program);
 			Assert.True((bool)Programs.Call(engine, "ShowInternetDialDialog", IntPtr.Zero, "Office"));
 
 			// Mono's registry, whose path it read once, keeps the speed alone; the stand-in publishes elsewhere meanwhile
@@ -247,13 +247,13 @@ namespace DialupMgr.Tests
 		}
 
 		[Theory]
-		[InlineData("001")]
-		[InlineData("002")]
-		[InlineData("003")]
-		[InlineData("005")]
-		public void DialingIsRefusedForAnUnknownEntryOrWhileConnected(string part)
+		[InlineData("SE_CS2002")]
+		[InlineData("LE_VB2005")]
+		[InlineData("SE_VB2002")]
+		[InlineData("CS2005")]
+		public void DialingIsRefusedForAnUnknownEntryOrWhileConnected(string program)
 		{
-			object engine = Programs.NewEngine(part);
+			object engine = Programs.NewEngine(program);
 			Assert.False((bool)Programs.Call(engine, "HangUp"));
 			Assert.False((bool)Programs.Call(engine, "ShowInternetDialDialog", IntPtr.Zero, "Nowhere"));
 			Assert.False(Programs.Get<bool>(engine, "Connected"));

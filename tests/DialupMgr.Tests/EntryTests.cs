@@ -13,13 +13,13 @@ namespace DialupMgr.Tests
 		string Ini => Path.Combine(Dir, "DialupMgr.ini");
 
 		[Theory]
-		[InlineData("001")]
-		[InlineData("002")]
-		[InlineData("003")]
-		[InlineData("005")]
-		public void SettingsAreSavedAtCloseAndRestoredAtStart(string part)
+		[InlineData("SE_CS2002")]
+		[InlineData("LE_VB2005")]
+		[InlineData("SE_VB2002")]
+		[InlineData("CS2005")]
+		public void SettingsAreSavedAtCloseAndRestoredAtStart(string program)
 		{
-			using (Window first = new Window(part, Ini))
+			using (Window first = new Window(program, Ini))
 			{
 				// no settings file yet: the defaults
 				Assert.Equal(new[] { 150, 250, 110 }, first.List.Columns.Cast<ColumnHeader>().Select(c => c.Width));
@@ -29,7 +29,7 @@ namespace DialupMgr.Tests
 			}
 			Assert.True(File.Exists(Ini));
 
-			using (Window second = new Window(part, Ini))
+			using (Window second = new Window(program, Ini))
 			{
 				Assert.Equal(new[] { 150, 222, 110 }, second.List.Columns.Cast<ColumnHeader>().Select(c => c.Width));
 				Assert.Equal("Telsano Access", second.List.SelectedItems[0].Text);
@@ -38,12 +38,12 @@ namespace DialupMgr.Tests
 		}
 
 		[Theory]
-		[InlineData("001")]
-		[InlineData("003")]
-		[InlineData("005")]
-		public void AddPutsNewConnectionsOnTheFirstModem(string part)
+		[InlineData("SE_CS2002")]
+		[InlineData("SE_VB2002")]
+		[InlineData("CS2005")]
+		public void AddPutsNewConnectionsOnTheFirstModem(string program)
 		{
-			using (Window window = new Window(part, Ini))
+			using (Window window = new Window(program, Ini))
 			{
 				window.Click("buttonAdd_Click");
 				window.Click("buttonAdd_Click");
@@ -53,18 +53,18 @@ namespace DialupMgr.Tests
 			}
 
 			// on Windows NT the entry dialog answers nonzero when an entry was added
-			object engine = Programs.NewEngine(part, windowsNT: true);
+			object engine = Programs.NewEngine(program, windowsNT: true);
 			Assert.True((bool)Programs.Call(engine, "ShowAddEntryDialog", IntPtr.Zero));
 			Assert.Contains("New Connection 3", (string[])Programs.Call(engine, "GetEntryNames"));
 		}
 
 		[Theory]
-		[InlineData("001")]
-		[InlineData("003")]
-		[InlineData("005")]
-		public void DeleteAsksThenRemovesTheEntryAndMovesTheSelection(string part)
+		[InlineData("SE_CS2002")]
+		[InlineData("SE_VB2002")]
+		[InlineData("CS2005")]
+		public void DeleteAsksThenRemovesTheEntryAndMovesTheSelection(string program)
 		{
-			using (Window window = new Window(part, Ini))
+			using (Window window = new Window(program, Ini))
 			{
 				List<string> asked = new List<string>();
 				window.Select("Office");
@@ -82,12 +82,12 @@ namespace DialupMgr.Tests
 		}
 
 		[Theory]
-		[InlineData("001")]
-		[InlineData("003")]
-		[InlineData("005")]
-		public void PropertyRefreshesTheListAfterTheDialog(string part)
+		[InlineData("SE_CS2002")]
+		[InlineData("SE_VB2002")]
+		[InlineData("CS2005")]
+		public void PropertyRefreshesTheListAfterTheDialog(string program)
 		{
-			using (Window window = new Window(part, Ini))
+			using (Window window = new Window(program, Ini))
 			{
 				window.Select("Office");
 				File.WriteAllText(Phonebook, File.ReadAllText(Phonebook).Replace("0655507788", "0655500000"));
@@ -97,19 +97,19 @@ namespace DialupMgr.Tests
 			}
 
 			// on Windows NT the properties dialog answers nonzero on OK, zero for an unknown entry
-			object engine = Programs.NewEngine(part, windowsNT: true);
+			object engine = Programs.NewEngine(program, windowsNT: true);
 			Assert.True((bool)Programs.Call(engine, "ShowEntryDialog", IntPtr.Zero, "Office"));
 			Assert.False((bool)Programs.Call(engine, "ShowEntryDialog", IntPtr.Zero, "Nowhere"));
 		}
 
 		[Theory]
-		[InlineData("001")]
-		[InlineData("003")]
-		[InlineData("005")]
-		public void AuthDataSavesTheUserNameAndAnEditedPassword(string part)
+		[InlineData("SE_CS2002")]
+		[InlineData("SE_VB2002")]
+		[InlineData("CS2005")]
+		public void AuthDataSavesTheUserNameAndAnEditedPassword(string program)
 		{
-			object engine = Programs.NewEngine(part);
-			using (Window window = new Window(part, Ini))
+			object engine = Programs.NewEngine(program);
+			using (Window window = new Window(program, Ini))
 			{
 				string shown = null;
 				window.Select("Telsano Access");
@@ -133,12 +133,12 @@ namespace DialupMgr.Tests
 		}
 
 		[Theory]
-		[InlineData("001")]
-		[InlineData("003")]
-		[InlineData("005")]
-		public void EditingALabelRenamesTheEntryButNotOntoATakenName(string part)
+		[InlineData("SE_CS2002")]
+		[InlineData("SE_VB2002")]
+		[InlineData("CS2005")]
+		public void EditingALabelRenamesTheEntryButNotOntoATakenName(string program)
 		{
-			using (Window window = new Window(part, Ini))
+			using (Window window = new Window(program, Ini))
 			{
 				window.Select("Office");
 				Programs.Call(window.Form, "listEntry_AfterLabelEdit", window.List, new LabelEditEventArgs(1, "Work"));
@@ -153,15 +153,15 @@ namespace DialupMgr.Tests
 		}
 
 		[Theory]
-		[InlineData("001")]
-		[InlineData("003")]
-		[InlineData("005")]
-		public void ExportThenImportCopyEntriesWithTheirAuthData(string part)
+		[InlineData("SE_CS2002")]
+		[InlineData("SE_VB2002")]
+		[InlineData("CS2005")]
+		public void ExportThenImportCopyEntriesWithTheirAuthData(string program)
 		{
 			string file = Path.Combine(Dir, "export.pbk");
-			Assert.False((bool)Programs.Call(Programs.NewEngine(part), "ExportEntry", file, "Office"));
+			Assert.False((bool)Programs.Call(Programs.NewEngine(program), "ExportEntry", file, "Office"));
 
-			object engine = Programs.NewEngine(part, windowsNT: true);
+			object engine = Programs.NewEngine(program, windowsNT: true);
 			Assert.True((bool)Programs.Call(engine, "ExportEntry", file, "Telsano Access"));
 			Assert.True((bool)Programs.Call(engine, "ExportEntry", file, "Office"));
 			Assert.Equal(new[] { "Telsano Access", "Office" }, (string[])Programs.Call(engine, "GetEntryNames", file));
@@ -175,12 +175,12 @@ namespace DialupMgr.Tests
 		}
 
 		[Theory]
-		[InlineData("001")]
-		[InlineData("003")]
-		[InlineData("005")]
-		public void ModemNamesAndCopyBetweenTwoPhonebooks(string part)
+		[InlineData("SE_CS2002")]
+		[InlineData("SE_VB2002")]
+		[InlineData("CS2005")]
+		public void ModemNamesAndCopyBetweenTwoPhonebooks(string program)
 		{
-			object engine = Programs.NewEngine(part, windowsNT: true);
+			object engine = Programs.NewEngine(program, windowsNT: true);
 			Assert.Equal(new[] { "Standard 56000 bps Modem", "Generic 33600 bps Modem" }, (string[])Programs.Call(engine, "GetModemNames"));
 
 			string target = Path.Combine(Dir, "target.pbk");
@@ -190,12 +190,12 @@ namespace DialupMgr.Tests
 		}
 
 		[Theory]
-		[InlineData("001")]
-		[InlineData("003")]
-		[InlineData("005")]
-		public void AnUnknownEntryIsRefused(string part)
+		[InlineData("SE_CS2002")]
+		[InlineData("SE_VB2002")]
+		[InlineData("CS2005")]
+		public void AnUnknownEntryIsRefused(string program)
 		{
-			object engine = Programs.NewEngine(part);
+			object engine = Programs.NewEngine(program);
 			Assert.True(string.IsNullOrEmpty((string)Programs.Call(engine, "GetEntryPhoneNumber", "Nowhere")));
 			Assert.False((bool)Programs.Call(engine, "DeleteEntry", "Nowhere"));
 			Assert.False((bool)Programs.Call(engine, "RenameEntry", "Nowhere", "Somewhere"));
@@ -205,13 +205,13 @@ namespace DialupMgr.Tests
 		}
 
 		[Theory]
-		[InlineData("001")]
-		[InlineData("003")]
-		[InlineData("005")]
-		public void AnEmptyPhonebookHasNoEntryToExport(string part)
+		[InlineData("SE_CS2002")]
+		[InlineData("SE_VB2002")]
+		[InlineData("CS2005")]
+		public void AnEmptyPhonebookHasNoEntryToExport(string program)
 		{
 			File.WriteAllText(Phonebook, "");
-			using (Window window = new Window(part, Ini))
+			using (Window window = new Window(program, Ini))
 			{
 				List<string> said = new List<string>();
 				Assert.Empty(window.Names);

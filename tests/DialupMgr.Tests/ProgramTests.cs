@@ -1,11 +1,11 @@
-extern alias p001;
+extern alias SE_CS2002;
 
 using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
-using p001::DialupMgr;
+using SE_CS2002::DialupMgr;
 
 namespace DialupMgr.Tests
 {
@@ -13,17 +13,17 @@ namespace DialupMgr.Tests
 	public class ProgramTests : StandIn
 	{
 		[Theory]
-		[InlineData("001")]
-		[InlineData("002")]
-		[InlineData("003")]
-		[InlineData("005")]
-		public void StartShowsTheMainWindow(string part)
+		[InlineData("SE_CS2002")]
+		[InlineData("LE_VB2005")]
+		[InlineData("SE_VB2002")]
+		[InlineData("CS2005")]
+		public void StartShowsTheMainWindow(string program)
 		{
 			string title = null;
 			int entries = -1;
-			int steps = Driver.Run(() => Programs.FormMain[part].Assembly.EntryPoint.Invoke(null, null), this, form =>
+			int steps = Driver.Run(() => Programs.FormMain[program].Assembly.EntryPoint.Invoke(null, null), this, form =>
 			{
-				if (form.GetType() != Programs.FormMain[part])
+				if (form.GetType() != Programs.FormMain[program])
 					return false;
 				title = form.Text;
 				entries = Programs.Get<ListView>(form, "listEntry").Items.Count;
@@ -37,14 +37,14 @@ namespace DialupMgr.Tests
 		}
 
 		[Theory]
-		[InlineData("001", "Standard Edition")]
-		[InlineData("002", "Light Edition")]
-		[InlineData("003", "Standard Edition")]
-		[InlineData("005", "Standard Edition")]
-		public void AboutShowsTheEditionOfItsProgram(string part, string edition)
+		[InlineData("SE_CS2002", "Standard Edition")]
+		[InlineData("LE_VB2005", "Light Edition")]
+		[InlineData("SE_VB2002", "Standard Edition")]
+		[InlineData("CS2005", "Standard Edition")]
+		public void AboutShowsTheEditionOfItsProgram(string program, string edition)
 		{
 			string[] texts = null;
-			using (Window window = new Window(part, Path.Combine(Dir, "test.ini")))
+			using (Window window = new Window(program, Path.Combine(Dir, "test.ini")))
 			{
 				Driver.Run(() => window.Click("menuHelpAbout_Click"), this, form =>
 				{
@@ -99,13 +99,13 @@ namespace DialupMgr.Tests
 		}
 
 		[Theory]
-		[InlineData("001", true)]
-		[InlineData("002", false)]
-		[InlineData("003", true)]
-		[InlineData("005", true)]
-		public void TheEditionDecidesWhatIsEnabled(string part, bool standard)
+		[InlineData("SE_CS2002", true)]
+		[InlineData("LE_VB2005", false)]
+		[InlineData("SE_VB2002", true)]
+		[InlineData("CS2005", true)]
+		public void TheEditionDecidesWhatIsEnabled(string program, bool standard)
 		{
-			using (Window window = new Window(part, Path.Combine(Dir, "test.ini")))
+			using (Window window = new Window(program, Path.Combine(Dir, "test.ini")))
 			{
 				foreach (string button in new[] { "buttonAdd", "buttonDelete", "buttonProperty", "buttonAuth" })
 					Assert.Equal(standard, window.Control<Button>(button).Enabled);

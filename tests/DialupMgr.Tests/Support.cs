@@ -1,7 +1,7 @@
-extern alias p001;
-extern alias p002;
-extern alias p003;
-extern alias p005;
+extern alias SE_CS2002;
+extern alias LE_VB2005;
+extern alias SE_VB2002;
+extern alias CS2005;
 
 using System;
 using System.Collections.Generic;
@@ -14,21 +14,21 @@ using System.Windows.Forms;
 
 namespace DialupMgr.Tests
 {
-	/// <summary>The four programs, by the number of their part, and reflection on their private members.</summary>
+	/// <summary>The four programs, by their project's name without DialupMgr_ and _En, and reflection on their private members.</summary>
 	static class Programs
 	{
 		public static readonly Dictionary<string, Type> FormMain = new Dictionary<string, Type>
 		{
-			{ "001", typeof(p001::DialupMgr.FormMain) },
-			{ "002", typeof(p002::jp.co.telsano.Dialup.FormMain) },
-			{ "003", typeof(p003::FormMain) },
-			{ "005", typeof(p005::DialupMgr.FormMain) },
+			{ "SE_CS2002", typeof(SE_CS2002::DialupMgr.FormMain) },
+			{ "LE_VB2005", typeof(LE_VB2005::jp.co.telsano.Dialup.FormMain) },
+			{ "SE_VB2002", typeof(SE_VB2002::FormMain) },
+			{ "CS2005", typeof(CS2005::DialupMgr.FormMain) },
 		};
 
-		/// <summary>The program's dial-up engine: AwDialup, or IxviTec in 002; "004" is 004's IxviTec, built into 005's program.</summary>
-		public static object NewEngine(string part, bool windowsNT = false)
+		/// <summary>The program's dial-up engine: AwDialup, or IxviTec in LE_VB2005; "LE_CS2005" is the IxviTec of DialupMgr_LE_CS2005_En, built into CS2005.</summary>
+		public static object NewEngine(string program, bool windowsNT = false)
 		{
-			Type type = FormMain[part == "004" ? "005" : part].Assembly.GetType(part == "002" || part == "004" ? "Telsano.Dialup.IxviTec" : "Telsano.Dialup.AwDialup");
+			Type type = FormMain[program == "LE_CS2005" ? "CS2005" : program].Assembly.GetType(program == "LE_VB2005" || program == "LE_CS2005" ? "Telsano.Dialup.IxviTec" : "Telsano.Dialup.AwDialup");
 			object engine = Activator.CreateInstance(type);
 			if (windowsNT)
 				Set(engine, "_os", new OperatingSystem(PlatformID.Win32NT, new Version(6, 1)));
@@ -118,11 +118,11 @@ namespace DialupMgr.Tests
 		public readonly Form Form;
 		public readonly string IniFile;
 
-		public Window(string part, string iniFile)
+		public Window(string program, string iniFile)
 		{
-			Form = (Form)Activator.CreateInstance(Programs.FormMain[part]);
+			Form = (Form)Activator.CreateInstance(Programs.FormMain[program]);
 			IniFile = iniFile;
-			Programs.Set(Form, "_ini", Activator.CreateInstance(Programs.FormMain[part].Assembly.GetType("Telsano.Setting.AwIni"), iniFile));
+			Programs.Set(Form, "_ini", Activator.CreateInstance(Programs.FormMain[program].Assembly.GetType("Telsano.Setting.AwIni"), iniFile));
 			Form.Show();
 			Application.DoEvents();
 		}
