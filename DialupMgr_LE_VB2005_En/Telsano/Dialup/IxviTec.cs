@@ -187,7 +187,7 @@ namespace Telsano.Dialup
 			RASCS_AllDevicesConnected,
 			RASCS_Authenticate,
 			RASCS_AuthNotify,
-			RASCS_AuthReTry,
+			RASCS_AuthRetry,
 			RASCS_AuthCallback,
 			RASCS_AuthChangePassword,
 			RASCS_AuthProject,
@@ -206,7 +206,7 @@ namespace Telsano.Dialup
 			RASCS_SubEntryDisconnected,
 
 			RASCS_Interactive = RASCS_PAUSED,
-			RASCS_ReTryAuthentication,
+			RASCS_RetryAuthentication,
 			RASCS_CallbackSetByCaller,
 			RASCS_PasswordExpired,
 			RASCS_InvokeEapUI,

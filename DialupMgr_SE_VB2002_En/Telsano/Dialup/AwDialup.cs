@@ -61,7 +61,7 @@ namespace Telsano.Dialup {
             RASCS_AllDevicesConnected,
             RASCS_Authenticate,
             RASCS_AuthNotify,
-            RASCS_AuthReTry,
+            RASCS_AuthRetry,
             RASCS_AuthCallback,
             RASCS_AuthChangePassword,
             RASCS_AuthProject,
@@ -80,7 +80,7 @@ namespace Telsano.Dialup {
             RASCS_SubEntryDisconnected,
 
             RASCS_Interactive = 0x1000,
-            RASCS_ReTryAuthentication,
+            RASCS_RetryAuthentication,
             RASCS_CallbackSetByCaller,
             RASCS_PasswordExpired,
             RASCS_InvokeEapUI,
@@ -267,8 +267,8 @@ namespace Telsano.Dialup {
         private struct RASENTRY {
             public Int32 dwSize;
             public Int32 dwfOptions;
-            public Int32 dwCounTryID;
-            public Int32 dwCounTryCode;
+            public Int32 dwCountryID;
+            public Int32 dwCountryCode;
             [MarshalAs(UnmanagedType.ByValTStr, SizeConst = RAS_MaxAreaCode + 1)]
             public string szAreaCode;
             [MarshalAs(UnmanagedType.ByValTStr, SizeConst = RAS_MaxPhoneNumber + 1)]
