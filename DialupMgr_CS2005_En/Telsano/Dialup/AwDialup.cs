@@ -783,8 +783,7 @@ namespace Telsano.Dialup
 		{
 			if( isPeriodicalUpdate )
 			{
-				DateTime now = DateTime.Now;
-				if( (now.Ticks - _dataUpdatedTicks) < _dataUpdateInterval * 10000 )
+				if( (DateTime.Now.Ticks - _dataUpdatedTicks) < _dataUpdateInterval * 10000 )
 				{
 					return;
 				}

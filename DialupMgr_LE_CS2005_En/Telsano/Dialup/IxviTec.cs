@@ -362,8 +362,7 @@ namespace Telsano.Dialup
 		{
 			if (isPeriodicalUpdate)
 			{
-				DateTime nowTime = DateTime.Now;
-				if (nowTime.Ticks - _dataUpdatedTicks < _dataUpdateInterval * 10000) return;
+				if (DateTime.Now.Ticks - _dataUpdatedTicks < _dataUpdateInterval * 10000) return;
 			}
 			_dataUpdatedTicks = DateTime.Now.Ticks;
 
@@ -456,10 +455,10 @@ namespace Telsano.Dialup
 
 					apiRasGetConnectionStatistics(_connectHandle, ref structs);
 
-					_connectDuration = (int)(structs.dwConnectDuration);
-					_connectSpeed = (int)(structs.dwBps);
-					_sentBytes = (int)(structs.dwBytesXmited);
-					_receivedBytes = (int)(structs.dwBytesRcved);
+					_connectDuration = structs.dwConnectDuration;
+					_connectSpeed = structs.dwBps;
+					_sentBytes = structs.dwBytesXmited;
+					_receivedBytes = structs.dwBytesRcved;
 				}
 				else	// Win9x系はregistryから接続情報を取得
 				{

@@ -366,16 +366,13 @@ namespace Telsano.Dialup
 		/// <returns>ダイヤルアップ接続に成功した場合、Trueを返します</returns>
 		public bool ShowInternetDialDialog(IntPtr handle, string entryName)
 		{
-			bool result;
-			result = false;
+			bool result = false;
 
-			if (_permitDial == true)
+			if (_permitDial)
 			{
 				_permitDial = false;
-				IntPtr connectionNumber;
-				connectionNumber = IntPtr.Zero;
-				int err;
-				err = apiInternetDial(handle, entryName, INTERNET_AUTODIAL_FORCE_UNATTENDED, out connectionNumber, 0);
+				IntPtr connectionHandle;
+				int err = apiInternetDial(handle, entryName, INTERNET_AUTODIAL_FORCE_UNATTENDED, out connectionHandle, 0);
 				if (err == 0)
 				{
 					result = true;
@@ -391,19 +388,15 @@ namespace Telsano.Dialup
 		/// <returns>切断が成功した場合、Trueを返します</returns>
 		public bool HangUp()
 		{
-			bool result;
-			result = false;
-			if (_connectHandle.Equals(IntPtr.Zero) == false)
+			bool result = false;
+			if (_connectHandle != IntPtr.Zero)
 			{
-				int err;
-				err = apiRasHangUp(_connectHandle);
-				RASCONNSTATUS s;
-				s = new RASCONNSTATUS();
-				s.dwSize = getDwSize_RASCONNSTATUS();
+				int err = apiRasHangUp(_connectHandle);
+				RASCONNSTATUS rasconnstatus = new RASCONNSTATUS();
+				rasconnstatus.dwSize = getDwSize_RASCONNSTATUS();
 				while (true)
 				{
-					int status;
-					status = apiRasGetConnectStatus(_connectHandle, ref s);
+					int status = apiRasGetConnectStatus(_connectHandle, ref rasconnstatus);
 					if (status == ERROR_INVALID_HANDLE)
 					{
 						break;
@@ -447,9 +440,7 @@ namespace Telsano.Dialup
 		{
 			int i, dwSize, cEntries;
 			string[] names = null;
-			int et = 0;
 			int intSize = 0;
-			dwSize = cEntries = 0;
 
 			if (_os.Version.Major == 4)
 			{
@@ -458,17 +449,17 @@ namespace Telsano.Dialup
 				entries = new RASENTRYNAME_BASE[1];
 				entries[0].dwSize = intSize;
 				dwSize = intSize;
-				et = apiRasEnumEntries(null, phonebookPath, entries, ref dwSize, out cEntries);
+				apiRasEnumEntries(null, phonebookPath, entries, ref dwSize, out cEntries);
 
 				if (0 < cEntries)
 				{
-					entries = new RASENTRYNAME_BASE[cEntries - 1 + 1];
+					entries = new RASENTRYNAME_BASE[cEntries];
 					for (i = 0; i <= entries.Length - 1; i++)
 					{
 						entries[i].dwSize = intSize;
 					}
-					et = apiRasEnumEntries(null, phonebookPath, entries, ref dwSize, out cEntries);
-					names = new string[entries.Length - 1 + 1];
+					apiRasEnumEntries(null, phonebookPath, entries, ref dwSize, out cEntries);
+					names = new string[entries.Length];
 					for (i = 0; i <= entries.Length - 1; i++)
 					{
 						names[i] = entries[i].szEntryName;
@@ -486,17 +477,17 @@ namespace Telsano.Dialup
 				entries = new RASENTRYNAME_500[1];
 				entries[0].dwSize = intSize;
 				dwSize = intSize;
-				et = apiRasEnumEntries(null, phonebookPath, entries, ref dwSize, out cEntries);
+				apiRasEnumEntries(null, phonebookPath, entries, ref dwSize, out cEntries);
 
 				if (0 < cEntries)
 				{
-					entries = new RASENTRYNAME_500[cEntries - 1 + 1];
+					entries = new RASENTRYNAME_500[cEntries];
 					for (i = 0; i <= entries.Length - 1; i++)
 					{
 						entries[i].dwSize = intSize;
 					}
-					et = apiRasEnumEntries(null, phonebookPath, entries, ref dwSize, out cEntries);
-					names = new string[entries.Length - 1 + 1];
+					apiRasEnumEntries(null, phonebookPath, entries, ref dwSize, out cEntries);
+					names = new string[entries.Length];
 					for (i = 0; i <= entries.Length - 1; i++)
 					{
 						names[i] = entries[i].szEntryName;
@@ -523,22 +514,20 @@ namespace Telsano.Dialup
 			_dataUpdatedTicks = DateTime.Now.Ticks;
 			int bytes = 0;
 			int connectionNumber = 0;
-			int err;
 
 			if (_os.Version.Major == 4)
 			{
-				RASCONN_400[] rasconn;
-				rasconn = new RASCONN_400[1];
+				RASCONN_400[] rasconn = new RASCONN_400[1];
 				rasconn[0].dwSize = getDwSize_RASCONN_400();
 				//既存定義どおりに変更
 				bytes = rasconn[0].dwSize;
-				err = apiRasEnumConnections(rasconn, ref bytes, out connectionNumber);
+				apiRasEnumConnections(rasconn, ref bytes, out connectionNumber);
 
 				if (0 < connectionNumber)
 				{
 					rasconn = new RASCONN_400[connectionNumber];
 					rasconn[0].dwSize = getDwSize_RASCONN_400();
-					err = apiRasEnumConnections(rasconn, ref bytes, out connectionNumber);
+					apiRasEnumConnections(rasconn, ref bytes, out connectionNumber);
 					_connectHandle = rasconn[0].hrasconn;
 					_connectEntryName = rasconn[0].szEntryName;
 				}
@@ -552,18 +541,17 @@ namespace Telsano.Dialup
 			{
 				if (_os.Version.Major == 5 && _os.Version.Minor == 0)
 				{
-					RASCONN_500[] rasconn;
-					rasconn = new RASCONN_500[1];
+					RASCONN_500[] rasconn = new RASCONN_500[1];
 					rasconn[0].dwSize = getDwSize_RASCONN_500();
 					//既存定義どおりに変更
 					bytes = rasconn[0].dwSize;
-					err = apiRasEnumConnections(rasconn, ref bytes, out connectionNumber);
+					apiRasEnumConnections(rasconn, ref bytes, out connectionNumber);
 
 					if (0 < connectionNumber)
 					{
 						rasconn = new RASCONN_500[connectionNumber];
 						rasconn[0].dwSize = getDwSize_RASCONN_500();
-						err = apiRasEnumConnections(rasconn, ref bytes, out connectionNumber);
+						apiRasEnumConnections(rasconn, ref bytes, out connectionNumber);
 						_connectHandle = rasconn[0].hrasconn;
 						_connectEntryName = rasconn[0].szEntryName;
 					}
@@ -575,18 +563,17 @@ namespace Telsano.Dialup
 				}
 				else
 				{
-					RASCONN_501[] rasconn;
-					rasconn = new RASCONN_501[1];
+					RASCONN_501[] rasconn = new RASCONN_501[1];
 					rasconn[0].dwSize = getDwSize_RASCONN_501();
 					//既存定義どおりに変更
 					bytes = rasconn[0].dwSize;
-					err = apiRasEnumConnections(rasconn, ref bytes, out connectionNumber);
+					apiRasEnumConnections(rasconn, ref bytes, out connectionNumber);
 
 					if (0 < connectionNumber)
 					{
 						rasconn = new RASCONN_501[connectionNumber];
 						rasconn[0].dwSize = getDwSize_RASCONN_501();
-						err = apiRasEnumConnections(rasconn, ref bytes, out connectionNumber);
+						apiRasEnumConnections(rasconn, ref bytes, out connectionNumber);
 						_connectHandle = rasconn[0].hrasconn;
 						_connectEntryName = rasconn[0].szEntryName;
 					}
@@ -610,10 +597,9 @@ namespace Telsano.Dialup
 
 				if (_os.Platform == PlatformID.Win32NT)
 				{
-					RAS_STATS statistics;
-					statistics = new RAS_STATS();
+					RAS_STATS statistics = new RAS_STATS();
 					statistics.dwSize = getDwSize_RAS_STATS();
-					err = apiRasGetConnectionStatistics(_connectHandle, ref statistics);
+					apiRasGetConnectionStatistics(_connectHandle, ref statistics);
 					_connectDuration = statistics.dwConnectDuration;
 					_connectSpeed = statistics.dwBps;
 					_sentBytes = statistics.dwBytesXmited;

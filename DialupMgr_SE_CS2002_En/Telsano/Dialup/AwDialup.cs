@@ -610,20 +610,16 @@ namespace Telsano.Dialup {
 
 					_permitDial = false;
 
-					IntPtr  hwndParent        = handle;
-					string  lpszConnectoid    = entryName;
-					int    dwFlags            = INTERNET_AUTODIAL_FORCE_UNATTENDED;
-					IntPtr lpdwConnection     = IntPtr.Zero;
-					int    dwReserved         = 0;
+					IntPtr lpdwConnection;
 
 					int returnCode_int;
 
 					returnCode_int = apiInternetDial(
-						hwndParent,
-						lpszConnectoid,
-						dwFlags,
+						handle,
+						entryName,
+						INTERNET_AUTODIAL_FORCE_UNATTENDED,
 						out lpdwConnection,
-						dwReserved);
+						0);
 
 					if( returnCode_int == 0 ){
 						returnValue = true;
@@ -1216,13 +1212,12 @@ namespace Telsano.Dialup {
 				RASENTRY entry = new RASENTRY();
 				int size = Marshal.SizeOf(entry);
 				entry.dwSize = getDwSize_RASENTRY();
-				int tmp = size;
 
 				apiRasGetEntryProperties(
 					phonebookPath,
 					entryName,
 					ref entry,
-					ref tmp,
+					ref size,
 					0,
 					0);
 
@@ -1250,13 +1245,12 @@ namespace Telsano.Dialup {
 				RASENTRY entry = new RASENTRY();
 				int size = Marshal.SizeOf(entry);
 				entry.dwSize = getDwSize_RASENTRY();
-				int tmp = size;
 
 				apiRasGetEntryProperties(
 					phonebookPath,
 					entryName,
 					ref entry,
-					ref tmp,
+					ref size,
 					0,
 					0);
 
@@ -1432,8 +1426,6 @@ namespace Telsano.Dialup {
 
 
 				int size = 0;
-				int tmp = 0;
-				int returnCode_int = 0;
 				int retCount = 0;
 
 				RASCONN_400[] rasconn_400Array_base;
@@ -1446,7 +1438,7 @@ namespace Telsano.Dialup {
 					rasconn_400Array_base = new RASCONN_400[1];
 					rasconn_400Array_base[0].dwSize = getDwSize_RASCONN_400();
 					size = rasconn_400Array_base[0].dwSize;
-					returnCode_int = apiRasEnumConnections(
+					apiRasEnumConnections(
 						rasconn_400Array_base,
 						ref size,
 						out retCount);
@@ -1454,7 +1446,7 @@ namespace Telsano.Dialup {
 					if( 0 < retCount ){
 						rasconn_400Array_base = new RASCONN_400[retCount];
 						rasconn_400Array_base[0].dwSize = getDwSize_RASCONN_400();
-						returnCode_int = apiRasEnumConnections(
+						apiRasEnumConnections(
 							rasconn_400Array_base,
 							ref size,
 							out retCount);
@@ -1473,7 +1465,7 @@ namespace Telsano.Dialup {
 						rasconn_500Array_base = new RASCONN_500[1];
 						rasconn_500Array_base[0].dwSize = getDwSize_RASCONN_500();
 						size = rasconn_500Array_base[0].dwSize;
-						returnCode_int = apiRasEnumConnections(
+						apiRasEnumConnections(
 							rasconn_500Array_base,
 							ref size,
 							out retCount);
@@ -1481,7 +1473,7 @@ namespace Telsano.Dialup {
 						if( 0 < retCount ){
 							rasconn_500Array_base = new RASCONN_500[retCount];
 							rasconn_500Array_base[0].dwSize = getDwSize_RASCONN_500();
-							returnCode_int = apiRasEnumConnections(
+							apiRasEnumConnections(
 								rasconn_500Array_base,
 								ref size,
 								out retCount);
@@ -1495,7 +1487,7 @@ namespace Telsano.Dialup {
 						rasconn_501Array_base = new RASCONN_501[1];
 						rasconn_501Array_base[0].dwSize = getDwSize_RASCONN_501();
 						size = rasconn_501Array_base[0].dwSize;
-						returnCode_int = apiRasEnumConnections(
+						apiRasEnumConnections(
 							rasconn_501Array_base,
 							ref size,
 							out retCount);
@@ -1503,7 +1495,7 @@ namespace Telsano.Dialup {
 						if( 0 < retCount ){
 							rasconn_501Array_base = new RASCONN_501[retCount];
 							rasconn_501Array_base[0].dwSize = getDwSize_RASCONN_501();
-							returnCode_int = apiRasEnumConnections(
+							apiRasEnumConnections(
 								rasconn_501Array_base,
 								ref size,
 								out retCount);

@@ -554,10 +554,9 @@ namespace Telsano.Dialup {
         /// ダイアルアップ接続を試行する。
         /// </summary>
         public bool ShowInternetDialDialog(IntPtr handle, string entryName) {
-            bool permitDial = true;
             bool isSuccessed = false;
 
-            if (this._permitDial == permitDial) {
+            if (this._permitDial) {
                 this._permitDial = false;
 
                 IntPtr connectionHandle = System.IntPtr.Zero;
@@ -579,7 +578,7 @@ namespace Telsano.Dialup {
         public bool HangUp() {
             bool isSuccessed = false;
 
-            if (this._connectHandle.Equals(System.IntPtr.Zero) == false) {
+            if (this._connectHandle != System.IntPtr.Zero) {
                 int status = apiRasHangUp(this._connectHandle);
 
                 RASCONNSTATUS rasStatus = new RASCONNSTATUS();
@@ -626,13 +625,9 @@ namespace Telsano.Dialup {
         public string[] GetEntryNames(string phonebookPath) {
             string[] entryNames = null;
             int i;
-            int status = 0;
             int dwSize = 0;
             int count;
             int num = 0;
-
-            dwSize = 0;
-            count = 0;
 
             if (this._os.Version.Major == 4) {
                 dwSize = this.getDwSize_RASENTRYNAME_BASE();
@@ -641,7 +636,7 @@ namespace Telsano.Dialup {
                 rasEntryName[0].dwSize = dwSize;
 
                 num = dwSize;
-                status = apiRasEnumEntries(null, phonebookPath, rasEntryName, ref num, out count);
+                apiRasEnumEntries(null, phonebookPath, rasEntryName, ref num, out count);
 
                 if (0 < count) {
                     rasEntryName = new RASENTRYNAME_BASE[count];
@@ -649,9 +644,9 @@ namespace Telsano.Dialup {
                         rasEntryName[i].dwSize = dwSize;
                     }
 
-                    status = apiRasEnumEntries(null, phonebookPath, rasEntryName, ref num, out count);
+                    apiRasEnumEntries(null, phonebookPath, rasEntryName, ref num, out count);
 
-                    entryNames = new string[rasEntryName.Length - 1 + 1];
+                    entryNames = new string[rasEntryName.Length];
                     for (i = 0; i <= rasEntryName.Length - 1; i++) {
                         entryNames[i] = rasEntryName[i].szEntryName;
                     }
@@ -665,16 +660,16 @@ namespace Telsano.Dialup {
                 rasEntryName[0].dwSize = dwSize;
 
                 num = dwSize;
-                status = apiRasEnumEntries(null, phonebookPath, rasEntryName, ref num, out count);
+                apiRasEnumEntries(null, phonebookPath, rasEntryName, ref num, out count);
                 if (0 < count) {
                     rasEntryName = new RASENTRYNAME_500[count];
                     for (i = 0; i <= rasEntryName.Length - 1; i++) {
                         rasEntryName[i].dwSize = dwSize;
                     }
 
-                    status = apiRasEnumEntries(null, phonebookPath, rasEntryName, ref num, out count);
+                    apiRasEnumEntries(null, phonebookPath, rasEntryName, ref num, out count);
 
-                    entryNames = new string[rasEntryName.Length - 1 + 1];
+                    entryNames = new string[rasEntryName.Length];
                     for (i = 0; i <= rasEntryName.Length - 1; i++) {
                         entryNames[i] = rasEntryName[i].szEntryName;
                     }
@@ -699,7 +694,7 @@ namespace Telsano.Dialup {
             rasDialDlg.dwSize = Marshal.SizeOf(typeof(RASDIALDLG));
             rasDialDlg.hwndOwner = handle;
 
-            int status = apiRasDialDlg((string)null, entryName, null, ref rasDialDlg);
+            int status = apiRasDialDlg(null, entryName, null, ref rasDialDlg);
 
             if (status != 0) {
                 isSuccessed = true;
@@ -724,11 +719,10 @@ namespace Telsano.Dialup {
         /// <param name="phonebookPath">電話帳情報です。</param>
         /// <param name="entryName">ダイアルアップエントリ名</param>
         public bool RasDial(string phonebookPath, string entryName) {
-            bool permitDial = true;
             bool isSuccessed = false;
             int status = 0;
 
-            if (this._permitDial == permitDial) {
+            if (this._permitDial) {
                 this._permitDial = false;
 
                 bool fPassword;
@@ -742,7 +736,7 @@ namespace Telsano.Dialup {
                 if (status == 0) {
                     IntPtr hrasconn = System.IntPtr.Zero;
                     status += apiRasDial(0, phonebookPath, ref rasDialParams, 0, null, ref hrasconn);
-                    if (status != 0 && hrasconn.Equals(System.IntPtr.Zero) == false) {
+                    if (status != 0 && hrasconn != System.IntPtr.Zero) {
                         apiRasHangUp(hrasconn);
                     }
                 }
@@ -942,7 +936,7 @@ namespace Telsano.Dialup {
             rasDialParams.szEntryName = entryName;
 
             fPassword = false;
-            int status = apiRasGetEntryDialParams(phonebookPath, ref rasDialParams, out fPassword);
+            apiRasGetEntryDialParams(phonebookPath, ref rasDialParams, out fPassword);
 
             return rasDialParams.szUserName;
         }
@@ -965,7 +959,7 @@ namespace Telsano.Dialup {
             rasDialParams.szEntryName = entryName;
 
             fPassword = false;
-            int status = apiRasGetEntryDialParams(phonebookPath, ref rasDialParams, out fPassword);
+            apiRasGetEntryDialParams(phonebookPath, ref rasDialParams, out fPassword);
 
             return rasDialParams.szPassword;
         }
@@ -982,7 +976,7 @@ namespace Telsano.Dialup {
 
             dwSize = Marshal.SizeOf(rasEntry);
             rasEntry.dwSize = getDwSize_RASENTRY();
-            int status = apiRasGetEntryProperties(phonebookPath, entryName, ref rasEntry, ref dwSize, 0, 0);
+            apiRasGetEntryProperties(phonebookPath, entryName, ref rasEntry, ref dwSize, 0, 0);
 
             return rasEntry.szLocalPhoneNumber;
         }
@@ -997,7 +991,7 @@ namespace Telsano.Dialup {
 
             dwSize = Marshal.SizeOf(rasEntry);
             rasEntry.dwSize = getDwSize_RASENTRY();
-            int status = apiRasGetEntryProperties(phonebookPath, entryName, ref rasEntry, ref dwSize, 0, 0);
+            apiRasGetEntryProperties(phonebookPath, entryName, ref rasEntry, ref dwSize, 0, 0);
 
             return rasEntry.szDeviceName;
         }
@@ -1006,26 +1000,22 @@ namespace Telsano.Dialup {
             int i;
             RASDEVINFO[] devInfo;
             string[] modemNames = null;
-            int status = 0;
             int dwSize = 0;
             int cDevices = 0;
             int num = 0;
-
-            dwSize = 0;
-            cDevices = 0;
 
             dwSize = getDwSize_RASDEVINFO();
             devInfo = new RASDEVINFO[1];
             devInfo[0].dwSize = dwSize;
 
             num = dwSize;
-            status = apiRasEnumDevices(devInfo, ref num, ref cDevices);
+            apiRasEnumDevices(devInfo, ref num, ref cDevices);
             if (0 < cDevices) {
                 devInfo = new RASDEVINFO[cDevices];
                 for (i = 0; i <= devInfo.Length - 1; i++) {
                     devInfo[i].dwSize = dwSize;
                 }
-                status = apiRasEnumDevices(devInfo, ref num, ref cDevices);
+                apiRasEnumDevices(devInfo, ref num, ref cDevices);
 
                 string wrkModemName = "";
                 for (i = 0; i <= devInfo.Length - 1; i++) {
@@ -1289,11 +1279,9 @@ namespace Telsano.Dialup {
 
         #region プライベート関数
         private void setupConnectData(bool isPeriodicalUpdate) {
-            bool periodicalUpdate = true;
-
             // 定期的な更新の場合、前回の更新より、
             // 一定の時間経過している場合のみ、更新を行う。
-            if (isPeriodicalUpdate == periodicalUpdate) {
+            if (isPeriodicalUpdate) {
                 if ((System.DateTime.Now.Ticks - this._dataUpdatedTicks) < (this._dataUpdateInterval * 10000)) {
                     return;
                 }
@@ -1309,12 +1297,12 @@ namespace Telsano.Dialup {
                 rasConn[0].dwSize = getDwSize_RASCONN_400();
 
                 dwSize = rasConn[0].dwSize;
-                int status = apiRasEnumConnections(rasConn, ref dwSize, out cConnections);
+                apiRasEnumConnections(rasConn, ref dwSize, out cConnections);
 
                 if (0 < cConnections) {
                     rasConn = new RASCONN_400[cConnections];
                     rasConn[0].dwSize = getDwSize_RASCONN_400();
-                    status = apiRasEnumConnections(rasConn, ref dwSize, out cConnections);
+                    apiRasEnumConnections(rasConn, ref dwSize, out cConnections);
                     this._connectHandle = rasConn[0].hrasconn;
                     this._connectEntryName = rasConn[0].szEntryName;
                 } else {
@@ -1330,11 +1318,11 @@ namespace Telsano.Dialup {
                     rasConn[0].dwSize = getDwSize_RASCONN_500();
 
                     dwSize = rasConn[0].dwSize;
-                    int status = apiRasEnumConnections(rasConn, ref dwSize, out cConnections);
+                    apiRasEnumConnections(rasConn, ref dwSize, out cConnections);
                     if (0 < cConnections) {
                         rasConn = new RASCONN_500[cConnections];
                         rasConn[0].dwSize = getDwSize_RASCONN_500();
-                        status = apiRasEnumConnections(rasConn, ref dwSize, out cConnections);
+                        apiRasEnumConnections(rasConn, ref dwSize, out cConnections);
                         this._connectHandle = rasConn[0].hrasconn;
                         this._connectEntryName = rasConn[0].szEntryName;
                     } else {
@@ -1347,11 +1335,11 @@ namespace Telsano.Dialup {
                     rasConn[0].dwSize = getDwSize_RASCONN_501();
 
                     dwSize = rasConn[0].dwSize;
-                    int status = apiRasEnumConnections(rasConn, ref dwSize, out cConnections);
+                    apiRasEnumConnections(rasConn, ref dwSize, out cConnections);
                     if (0 < cConnections) {
                         rasConn = new RASCONN_501[cConnections];
                         rasConn[0].dwSize = getDwSize_RASCONN_501();
-                        status = apiRasEnumConnections(rasConn, ref dwSize, out cConnections);
+                        apiRasEnumConnections(rasConn, ref dwSize, out cConnections);
                         this._connectHandle = rasConn[0].hrasconn;
                         this._connectEntryName = rasConn[0].szEntryName;
                     } else {
@@ -1372,7 +1360,7 @@ namespace Telsano.Dialup {
                     this._startTicks = System.DateTime.Now.Ticks;
                 }
 
-                if ((this._os.Platform == PlatformID.Win32NT)) {
+                if (this._os.Platform == PlatformID.Win32NT) {
                     rasStats = new RAS_STATS();
                     rasStats.dwSize = this.getDwSize_RAS_STATS();
                     apiRasGetConnectionStatistics(this._connectHandle, ref rasStats);
