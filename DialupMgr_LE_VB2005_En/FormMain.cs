@@ -317,8 +317,8 @@ namespace jp.co.telsano.Dialup
             labelEntryName.Text = this._dialup.ConnectEntryName;
             int hour, min, sec;
             int spsec = System.Convert.ToInt32( System.Math.Floor( System.Convert.ToDecimal( this._dialup.ConnectDuration ) / 1000 ) );
-            hour = System.Convert.ToInt32( System.Math.Floor( System.Convert.ToDecimal( spsec / 3600 ) ) );
-            min = System.Convert.ToInt32( System.Math.Floor( System.Convert.ToDecimal( spsec / 60 ) ) - hour * 60 );
+            hour = spsec / 3600;
+            min = spsec / 60 - hour * 60;
             sec = spsec - ( hour * 3600 + min * 60 );
             labelConnectDuration.Text = hour.ToString( "00" ) + ":" + min.ToString( "00" ) + ":" + sec.ToString( "00" );
             labelConnectSpeed.Text = this._dialup.ConnectSpeed.ToString( "#,##0" );

@@ -1026,17 +1026,17 @@ namespace DialupMgr
 
 			_monitorRunning = true;
 			setupMonitor();
-			long stopTime = System.DateTime.Now.Ticks;
+			long tickStartTime = System.DateTime.Now.Ticks;
 			while (_dialup.Connected && !this.IsDisposed)
 			{
 				Application.DoEvents();
 				System.Threading.Thread.Sleep(100);
 
-				if (10000000 < System.DateTime.Now.Ticks - stopTime)
+				if (10000000 < System.DateTime.Now.Ticks - tickStartTime)
 				{
 					if (_dialup.Connected && !this.IsDisposed)
 						setupMonitor();
-					stopTime = System.DateTime.Now.Ticks;
+					tickStartTime = System.DateTime.Now.Ticks;
 				}
 			}
 			_monitorRunning = false;

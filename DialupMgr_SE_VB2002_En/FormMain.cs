@@ -1536,9 +1536,9 @@ public class FormMain : System.Windows.Forms.Form
 
         this.labelEntryName.Text = _dialup.ConnectEntryName;
 
-        int bufDur = Convert.ToInt32(Math.Floor(Convert.ToDouble(_dialup.ConnectDuration / 1000)));
-        int bufHour = Convert.ToInt32(Math.Floor(Convert.ToDouble(bufDur / 3600)));
-        int bufMin = Convert.ToInt32((Math.Floor(Convert.ToDouble(bufDur / 60)) - (bufHour * 60)));
+        int bufDur = _dialup.ConnectDuration / 1000;
+        int bufHour = bufDur / 3600;
+        int bufMin = (bufDur / 60) - (bufHour * 60);
         int bufSec = (bufDur - ((bufHour * 3600) + (bufMin * 60)));
         this.labelConnectDuration.Text = bufHour.ToString("00") + ":" + bufMin.ToString("00") + ":" + bufSec.ToString("00");
         this.labelConnectSpeed.Text = _dialup.ConnectSpeed.ToString("#,##0");
