@@ -496,7 +496,7 @@ namespace DialupMgr
             {
                 Application.DoEvents();
                 Thread.Sleep(100);
-                if (10000000 < (DateTime.Now.Ticks - time))
+                if (TimeSpan.TicksPerSecond < (DateTime.Now.Ticks - time))
                 {
                     if (_dialup.Connected == true && !this.IsDisposed)
                     {

@@ -342,7 +342,7 @@ namespace jp.co.telsano.Dialup
                 Application.DoEvents();
                 System.Threading.Thread.Sleep( 100 );
 
-                if ( 1000*10000 < DateTime.Now.Ticks - tickStartTime )
+                if ( TimeSpan.TicksPerSecond < DateTime.Now.Ticks - tickStartTime )
                 {
                     if ( this._dialup.Connected && !this.IsDisposed )
                     {

@@ -1032,7 +1032,7 @@ namespace DialupMgr
 				Application.DoEvents();
 				System.Threading.Thread.Sleep(100);
 
-				if (10000000 < System.DateTime.Now.Ticks - tickStartTime)
+				if (TimeSpan.TicksPerSecond < System.DateTime.Now.Ticks - tickStartTime)
 				{
 					if (_dialup.Connected && !this.IsDisposed)
 						setupMonitor();

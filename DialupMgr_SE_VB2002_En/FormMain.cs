@@ -1565,7 +1565,7 @@ public class FormMain : System.Windows.Forms.Form
         {
             System.Windows.Forms.Application.DoEvents();
             System.Threading.Thread.Sleep(100);
-            if (10000000 < (DateTime.Now.Ticks - bufCurrentTicks))
+            if (TimeSpan.TicksPerSecond < (DateTime.Now.Ticks - bufCurrentTicks))
             {
                 if (_dialup.Connected == true && !this.IsDisposed)
                 {

@@ -783,7 +783,7 @@ namespace Telsano.Dialup
 		{
 			if( isPeriodicalUpdate )
 			{
-				if( (DateTime.Now.Ticks - _dataUpdatedTicks) < _dataUpdateInterval * 10000 )
+				if( (DateTime.Now.Ticks - _dataUpdatedTicks) < _dataUpdateInterval * TimeSpan.TicksPerMillisecond )
 				{
 					return;
 				}
@@ -886,7 +886,7 @@ namespace Telsano.Dialup
 				else
 				{
 					// 開始時間の記録から接続時間を算出
-					_connectDuration = (int) ((DateTime.Now.Ticks - _startTicks) / 10000);
+					_connectDuration = (int) ((DateTime.Now.Ticks - _startTicks) / TimeSpan.TicksPerMillisecond);
 
 					// レジストリから接続速度や送受信バイト数を取得
 					RegistryKey registryKey = Registry.DynData.OpenSubKey( "PerfStats\\StatData", false );

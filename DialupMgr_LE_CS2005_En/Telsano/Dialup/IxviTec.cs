@@ -362,7 +362,7 @@ namespace Telsano.Dialup
 		{
 			if (isPeriodicalUpdate)
 			{
-				if (DateTime.Now.Ticks - _dataUpdatedTicks < _dataUpdateInterval * 10000) return;
+				if (DateTime.Now.Ticks - _dataUpdatedTicks < _dataUpdateInterval * TimeSpan.TicksPerMillisecond) return;
 			}
 			_dataUpdatedTicks = DateTime.Now.Ticks;
 
@@ -462,7 +462,7 @@ namespace Telsano.Dialup
 				}
 				else	// Win9x系はregistryから接続情報を取得
 				{
-					_connectDuration = (int)((DateTime.Now.Ticks - _startTicks) / 10000);
+					_connectDuration = (int)((DateTime.Now.Ticks - _startTicks) / TimeSpan.TicksPerMillisecond);
 
 					Microsoft.Win32.RegistryKey rk_95_98 = Microsoft.Win32.Registry.DynData.OpenSubKey("PerfStats\\StatData", false);
 					if (rk_95_98 != null)

@@ -505,7 +505,7 @@ namespace Telsano.Dialup
 		{
 			if (isPeriodicalUpdate)
 			{
-				if (DateTime.Now.Ticks - _dataUpdatedTicks < _dataUpdateInterval * 10000)
+				if (DateTime.Now.Ticks - _dataUpdatedTicks < _dataUpdateInterval * TimeSpan.TicksPerMillisecond)
 				{
 					return;
 				}

@@ -1417,7 +1417,7 @@ namespace Telsano.Dialup {
 			{
 				// Periodic update
 				if( isPeriodicalUpdate ){
-					if( _dataUpdateInterval*10000 > (DateTime.Now.Ticks - _dataUpdatedTicks) ){
+					if( _dataUpdateInterval*TimeSpan.TicksPerMillisecond > (DateTime.Now.Ticks - _dataUpdatedTicks) ){
 						return;
 					}
 				}
@@ -1532,7 +1532,7 @@ namespace Telsano.Dialup {
 					// Windows 95/98
 					}else{
 
-						_connectDuration       = (int)( ( DateTime.Now.Ticks - _startTicks ) / 10000 );
+						_connectDuration       = (int)( ( DateTime.Now.Ticks - _startTicks ) / TimeSpan.TicksPerMillisecond );
 
 						RegistryKey openKey = Registry.DynData.OpenSubKey(
 							@"PerfStats\StatData", false);

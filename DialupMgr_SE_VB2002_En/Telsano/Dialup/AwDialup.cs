@@ -1282,7 +1282,7 @@ namespace Telsano.Dialup {
             // 定期的な更新の場合、前回の更新より、
             // 一定の時間経過している場合のみ、更新を行う。
             if (isPeriodicalUpdate) {
-                if ((System.DateTime.Now.Ticks - this._dataUpdatedTicks) < (this._dataUpdateInterval * 10000)) {
+                if ((System.DateTime.Now.Ticks - this._dataUpdatedTicks) < (this._dataUpdateInterval * TimeSpan.TicksPerMillisecond)) {
                     return;
                 }
             }
