@@ -94,12 +94,12 @@ namespace Telsano.Dialup
 			RASCS_LogonNetwork,
 			RASCS_SubEntryConnected,
 			RASCS_SubEntryDisconnected,
-			RASCS_Interactive = 0x1000,
+			RASCS_Interactive = RASCS_PAUSED,
 			RASCS_RetryAuthentication,
 			RASCS_CallbackSetByCaller,
 			RASCS_PasswordExpired,
 			RASCS_InvokeEapUI,
-			RASCS_Connected = 0x2000,
+			RASCS_Connected = RASCS_DONE,
 			RASCS_Disconnected
 		}
 
